@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using OMUtils;
-using GWPDictionaries;
 
 namespace GWOPObj
 {

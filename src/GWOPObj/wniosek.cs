@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Xml.Serialization;
 using GWPBaseObj;
 
@@ -78,6 +79,57 @@ namespace GWOPObj
 
  
 
+        #region Nowy wniosek, zapis i odczyt
+
+        /// <summary>
+        /// Nowy, pusty wniosek ze wszystkimi tabelami.
+        /// </summary>
+        public static CWniosek NowyWniosek()
+        {
+            CWniosek wniosek = new CWniosek();
+            wniosek.UzupelnijBrakujaceDane();
+            wniosek.EnsureZalacznik2Initialized();
+            return wniosek;
+        }
+
+        /// <summary>
+        /// Odczyt wniosku zapisanego metodą Zapisz.
+        /// </summary>
+        public static CWniosek Wczytaj(Stream strumien)
+        {
+            CWniosek wniosek = (CWniosek)new XmlSerializer(typeof(CWniosek)).Deserialize(strumien);
+            wniosek.UzupelnijBrakujaceDane();
+            wniosek.EnsureZalacznik2Initialized();
+            wniosek.NormalizeStrings();
+            return wniosek;
+        }
+
+        /// <summary>
+        /// Zapis wniosku do XML (element główny WNIOSEK).
+        /// </summary>
+        public void Zapisz(Stream strumien)
+        {
+            PrzedZapisem();
+            UstawWersje();
+            new XmlSerializer(typeof(CWniosek)).Serialize(strumien, this);
+        }
+
+        private void UzupelnijBrakujaceDane()
+        {
+            if (PostepFinansowy.Count == 0)
+                InicjujPostepFinansowy();
+            if (ZrodlaFinansowania.Count == 0)
+                InicjujZrodlaFinansowania();
+            InicjujZestawienieDokumentow();
+            if (InstytucjeZrodlaFinansowania.Count == 0)
+                InicjujInstytucjeZrodlaFinansowania();
+            if (RozliczenieKwoty.Count == 0)
+                InicjujRozliczenieKwoty();
+            SetPlatoscKoncowa();
+        }
+
+        #endregion
+
         #region Zal2_2_Populacja
 
         [XmlIgnore]
@@ -155,6 +207,8 @@ namespace GWOPObj
             Pozycje_Zal2_2.Add(new CZal2_2Pozycja(Zal2_Status.Zatrudnieni_wDuzychPrzedsiebiorstwach, this));
             Pozycje_Zal2_2.Add(new CZal2_2Pozycja(Zal2_Status.Zatrudnieni_wAdministrachiPublicznej, this));
             Pozycje_Zal2_2.Add(new CZal2_2Pozycja(Zal2_Status.Zatrudnieni_wOrganizacjachPozarzadowych, this));
+            Pozycje_Zal2_2.Add(new CZal2_2Pozycja(Zal2_Status.Zatrudnieni_GorszePolozenie, this));
+            Pozycje_Zal2_2.Add(new CZal2_2Pozycja(Zal2_Status.Zatrudnieni_PodmiotNieprowadzacy_do50, this));
             Pozycje_Zal2_2.Add(new CZal2_2Pozycja(Zal2_Status.Ogolem, this));
             Pozycje_Zal2_2.Add(new CZal2_2Pozycja(Zal2_Status.Ogolem_Mniejszosci, this));
             Pozycje_Zal2_2.Add(new CZal2_2Pozycja(Zal2_Status.Ogolem_Migranci, this));

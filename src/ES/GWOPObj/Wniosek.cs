@@ -1,6 +1,5 @@
 namespace GWOPObj
 {
-    using GWOPUtils;
     using GWPBaseObj;
     using OMErrorHelper;
     using System;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GWOPDictionaries;
 using System.Xml.Serialization;
 using GWPBaseObj;
 using System.Globalization;
@@ -10,8 +9,6 @@ namespace GWOPObj
     /// <summary>
     /// Klasa reprezentuje wniosek. Uzywana w XmlSerializer.
     /// </summary>
-    [Serializable]
-    [XmlRootAttribute("WNIOSEK", IsNullable = false)]
     public partial class CWniosek : CWniosekBase
     {
         

@@ -7,9 +7,7 @@ using System.Xml.Serialization;
 
 using GWOPConversion;
 using OMErrorHelper;
-using GWOPDictionaries;
 using OMUtils;
-using OMUtils.Collections;
 
 using GWPBaseObj;
 
@@ -265,6 +263,7 @@ namespace GWOPObj
         private string m_strBeneficjentSiedzibaKod = "";
 
         private bool m_bHarmonogram = true;
+        private bool m_bZalacznik2 = true;
         private Zal2_Typy? m_Zal2_Typ = null;
 
         private string m_strPlanowanyPrzebiegRealizacji = "";
@@ -281,6 +280,16 @@ namespace GWOPObj
                 return m_SignatureContainer;
             }
             set { m_SignatureContainer = value; } 
+        }
+
+        /// <summary>
+        /// Czy sprawdzać tabele załącznika 2.
+        /// </summary>
+        [XmlElement("FLAGA_ZALACZNIK2")]
+        public bool FLAGA_ZALACZNIK2
+        {
+            get { return m_bZalacznik2; }
+            set { m_bZalacznik2 = value; }
         }
         
         public void PrzedZapisem()

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Data;
-using GWOPUtils;
 using GWOPConversion;
 
 namespace GWOPObj

@@ -1,7 +1,5 @@
 using System;
-using GWOPUtils;
 using GWPBaseObj;
-using GWOPDictionaries;
 using OMErrorHelper;
 using GWOPConversion;
 using System.Xml.Serialization;

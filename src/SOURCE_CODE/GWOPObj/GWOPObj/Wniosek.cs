@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using GWPBaseObj;
 using System.Xml.Serialization;
-using GWOPUtils;
 using OMErrorHelper;
-using GWOPDictionaries;
 using System.Windows.Forms;
 using GWOPConversion;
 
@@ -513,6 +511,7 @@ namespace GWOPObj
             Zatrudnieni_wAdministrachiPublicznej,
             Zatrudnieni_wOrganizacjachPozarzadowych,
             Zatrudnieni_GorszePolozenie,
+            Zatrudnieni_PodmiotNieprowadzacy_do50,
             Ogolem,
             Ogolem_Mniejszosci,
             Ogolem_Migranci,

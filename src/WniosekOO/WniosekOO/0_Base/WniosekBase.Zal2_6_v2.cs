@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using OMErrorHelper;
 using GWOPConversion;
-using GWOPUtils;
 
 namespace GWOPObj
 {

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Resources;
 using GWPBaseObj;
 using OMErrorHelper;
-using GWOPUtils;
-using GWOPDictionaries;
 
 
 namespace GWOPObj

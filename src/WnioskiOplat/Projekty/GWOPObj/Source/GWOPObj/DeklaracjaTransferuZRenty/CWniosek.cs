@@ -5,7 +5,6 @@ using OMErrorHelper;
 using System.Windows.Forms;
 using GWPBaseObj;
 using GWOPConversion;
-using GWOPDictionaries;
 
 namespace GWOPObj
 {

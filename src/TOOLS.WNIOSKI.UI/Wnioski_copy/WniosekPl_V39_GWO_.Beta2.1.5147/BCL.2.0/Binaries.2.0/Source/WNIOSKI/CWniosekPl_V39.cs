@@ -8,8 +8,6 @@ using System.Xml;
 using System.Xml.XPath;
 
 using GWOPObj;
-using GWOPUtils;
-using GWOPDictionaries;
 using GWPBaseObj;
 using GWOPConversion;
 using OMErrorHelper;
