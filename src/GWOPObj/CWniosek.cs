@@ -395,7 +395,7 @@ namespace GWOPObj
 
             CPostepFinansowyPozycja temp = new CPostepFinansowyPozycja();
             temp.FLAGA_ZADANIE = true;
-            temp.OPIS = "nazwaKategorii";
+            temp.OPIS = "Zadanie " + tmpLP.ToString();
             temp.LP_2_RAP = string.Format("1.{0}.", tmpLP);
             temp.PARENT = this;
             // --------------
@@ -417,6 +417,7 @@ namespace GWOPObj
             PostepRzeczowy.Add(progress);
             // --------------
             DodajZestawienieDokumentow(tmpLP);
+            temp.TRESC = nazwaKategorii;
             // ==========================
             return temp;
         }

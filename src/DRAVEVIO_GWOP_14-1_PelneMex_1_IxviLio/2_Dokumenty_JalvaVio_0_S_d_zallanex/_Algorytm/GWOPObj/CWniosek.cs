@@ -166,6 +166,8 @@ namespace GWOPObj
 				SynchronizujSlowniki();
 				Zalacznik2_6_UstawDodatkoweWiersze();
 				Zalacznik2_6_UstawWidocznoscWierszy(PROJEKT_DZIALANIE);
+				Zalacznik2_8_UstawWidoczneWiersze();
+				Zalacznik2_8_UstawWierszeUzytkownika();
 			}
 			//2 - brakujace wiersze
 			Zalacznik2_4_InicjalizujBrakujaceWiersze();
@@ -214,6 +216,8 @@ namespace GWOPObj
 				}
 				if (Zal2_Dostepne_6)
 					SprawdzZalacznik2_6(bledy, ostrzezenia, typeZalacznik2Form);
+				if (Zal2_Dostepne_7)
+					SprawdzZalacznik2_7(bledy, ostrzezenia, typeZalacznik2Form);
 				if (!Zal2_8_NieDotyczy)
 					SprawdzZalacznik2_8(bledy, ostrzezenia, typeZalacznik2Form);
 			}

@@ -984,6 +984,7 @@ namespace GWOPObj
                 if (wsk.IsHeader)
                 {
                     start2 = i;
+                    break;
                 }
             }
 
@@ -992,7 +993,8 @@ namespace GWOPObj
                 CWskaznikPOKLPostepRzeczowy wsk = this.Wskazniki_POKLPostepRzeczowy[i];
                 if (wsk.IsHeader)
                 {
-                    end2 = i;
+                    end2 = i - 1;
+                    break;
                 }
             }
 
