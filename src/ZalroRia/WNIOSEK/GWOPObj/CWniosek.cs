@@ -542,9 +542,9 @@ namespace GWOPObj
             {
                 ZestawienieDokumentow.Clear();
                 ZestawienieDokumentow.AddRange(this.ZestawienieDokumentowKopia);
-                if (this.ZestawienieDokumentow.Count > 0)
+                foreach (CZestawienieDokumentowPozycja pozycja in this.ZestawienieDokumentow)
                 {
-                    this.ZestawienieDokumentow[0].RefreshData();
+                    pozycja.RefreshData();
                 }
             }
         }
