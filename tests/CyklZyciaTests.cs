@@ -44,6 +44,7 @@ namespace GWOPObj.Tests
             Assert.Equal(10m, w.KWOTA_KWALI);
             Assert.NotEmpty(w.Pozycje_Zal2_6);
             Assert.Contains("<ROZLICZENIE_KWOTY>", Wnioski.Zapisz(w));
+            Assert.Contains("PROJEKT: Brak nazwy projektu", Wnioski.Bledy(CWniosek.NowyWniosek()));
         }
     }
 }
