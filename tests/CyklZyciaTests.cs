@@ -10,6 +10,7 @@ namespace GWOPObj.Tests
         [Fact]
         public void ZapisOdczytIPonownyZapisDajaTenSamPlik()
         {
+            Wnioski.KulturaPolska();
             CWniosek w = Wnioski.Wypelniony();
             string pierwszy = Wnioski.Zapisz(w);
             CWniosek wczytany = Wnioski.Wczytaj(pierwszy);
@@ -23,7 +24,7 @@ namespace GWOPObj.Tests
             Assert.Equal(new DateTime(2010, 6, 30), wczytany.PROJEKT_WNIOSEK_ZA_DO);
             Assert.Equal(CWniosek.Zal2_Typy.NieDotyczy, wczytany.Zal2_Typ);
             CZestawienieDokumentowPozycja dokument = wczytany.ZestawienieDokumentow.Single(d => d.FLAGA_ZADANIE_DOKUMENT);
-            Assert.Equal(123m, dokument.KWOTA_BRUTTO);
+            Assert.Equal(123.45m, dokument.KWOTA_BRUTTO);
             Assert.Equal(new DateTime(2010, 3, 15), dokument.DataZaplaty.Single().DATA);
             Assert.Equal(w.PostepFinansowy.Count, wczytany.PostepFinansowy.Count);
             Assert.Equal(5u, wczytany.DajWiersz_Zal2_4_byWyksztalcenie(CWniosek.Zal2_Wyksztalcenie.Ogolne).Mr_O);

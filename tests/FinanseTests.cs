@@ -77,7 +77,7 @@ namespace GWOPObj.Tests
             Assert.Equal(30m, w.ZestawienieDokumentow.Single(d => d.FLAGA_ZADANIA_ZLECONE_PODSUMOWANIE).KWOTA_KWAL);
             Assert.Equal(170m, w.ZestawienieDokumentow.Single(d => d.FLAGA_PODSUMOWANIE).KWOTA_KWAL);
             Assert.Equal(40m, w.DajWierszPostepFinansowy_KosztyPosrednie().WYDATKI_OKRES);
-            Assert.Equal(23m, w.DajWierszPostepFinansowy_VAT().WYDATKI_OKRES);
+            Assert.Equal(23.45m, w.DajWierszPostepFinansowy_VAT().WYDATKI_OKRES);
             Assert.Equal(170m, w.KWOTA_KWALI);
         }
 

@@ -24,6 +24,15 @@ namespace GWOPObj.Tests
             Assert.Equal("POKL.06.01.01-12-001/10-00", w.PROJEKT_NUMER_UMOWY);
             Assert.Equal(6, w.PRIORYTET);
             Assert.Equal(1, w.DZIALANIE);
+            Assert.False(w.PLATNOSC_KONCOWA);
+            DateTime? wniosekZaDo = w.PROJEKT_WNIOSEK_ZA_DO;
+            w.PROJEKT_WNIOSEK_ZA_DO = w.PROJEKT_REAL_DO;
+            Assert.True(w.PLATNOSC_KONCOWA);
+            w.PROJEKT_WNIOSEK_ZA_DO = wniosekZaDo;
+            w.PROJEKT_PLATNOSC = CWniosek.PLATNOSC_NIE_DOTYCZY;
+            Assert.Equal(0m, w.KWOTA_WNIOSKOWANA);
+            w.PROJEKT_PLATNOSC = CWniosek.PLATNOSC_ZALICZKOWA;
+            Assert.Equal(400m, w.KWOTA_WNIOSKOWANA);
             w.PROJEKT_NUMER_UMOWY_NR = "";
             Assert.Equal(new[] { "PROJEKT: Błędny numer umowy " }, Wnioski.Bledy(w));
         }

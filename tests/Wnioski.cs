@@ -96,9 +96,9 @@ namespace GWOPObj.Tests
             dokument.NUMER_INNY = "K/1";
             dokument.DOKUMENT_DATA_WYSTAWIENIA = new DateTime(2010, 3, 1);
             dokument.DataZaplaty.Add(new CDataPozycja { DATA = new DateTime(2010, 3, 15) });
-            dokument.KWOTA_BRUTTO = 123;
+            dokument.KWOTA_BRUTTO = 123.45m;
             dokument.KWOTA_NETTO = 100;
-            dokument.KWOTA_VAT = 23;
+            dokument.KWOTA_VAT = 23.45m;
             dokument.KWOTA_KWAL = 100;
             dokument.ZRODLA_FINANSOWANIA_DLA_FORM = "BP";
 
