@@ -22,9 +22,32 @@ namespace OMErrorHelper
             TypeForm = typeForm;
         }
 
-        public string ControlName { get; set; }
-        public string ErrorDescriptionForCTRL { get; set; }
-        public string ErrorDecription { get; set; }
-        public Type TypeForm { get; set; }
+        private string m_strControlName;
+        public string ControlName
+        {
+            get { return m_strControlName; }
+            set { m_strControlName = value; }
+        }
+
+        private string m_strErrorDescriptionForCTRL;
+        public string ErrorDescriptionForCTRL
+        {
+            get { return m_strErrorDescriptionForCTRL; }
+            set { m_strErrorDescriptionForCTRL = value; }
+        }
+
+        private string m_strErrorDecription;
+        public string ErrorDecription
+        {
+            get { return m_strErrorDecription; }
+            set { m_strErrorDecription = value; }
+        }
+
+        private Type m_typeForm;
+        public Type TypeForm
+        {
+            get { return m_typeForm; }
+            set { m_typeForm = value; }
+        }
     }
 }

@@ -6,11 +6,16 @@ namespace OMDictionaries
 {
     public class CSlownik
     {
+        private DataTable m_dataTable;
+
         public CSlownik(DataTable dataTable)
         {
-            DataTable = dataTable;
+            m_dataTable = dataTable;
         }
 
-        public DataTable DataTable { get; private set; }
+        public DataTable DataTable
+        {
+            get { return m_dataTable; }
+        }
     }
 }

@@ -15,6 +15,15 @@ namespace GWOPObj
 		decimal m_dWartoscOkresRozliczeniowy = Convert.ToDecimal(0);
 		decimal m_dWartoscPoczatek = Convert.ToDecimal(0);
 		string m_strLP = "";
+		bool m_bFlagaSUMA = false;
+		bool m_bFlagaKSP = false;
+		bool m_bFlagaBP = false;
+		bool m_bFlagaBJST = false;
+		bool m_bFlagaI = false;
+		bool m_bFlagaIFP = false;
+		bool m_bFlagaIPFRON = false;
+		bool m_bFlagaP = false;
+		bool m_bFlagaPP = false;
 		#endregion
 
 		#region stale static
@@ -127,31 +136,67 @@ namespace GWOPObj
 		}
 
 		[XmlElement("FLAGA_SUMA")]
-		public bool FLAGA_SUMA { get; set; }
+		public bool FLAGA_SUMA
+		{
+			get { return this.m_bFlagaSUMA; }
+			set { this.m_bFlagaSUMA = value; }
+		}
 
 		[XmlElement("FLAGA_KSP")]
-		public bool FLAGA_KSP { get; set; }
+		public bool FLAGA_KSP
+		{
+			get { return this.m_bFlagaKSP; }
+			set { this.m_bFlagaKSP = value; }
+		}
 
 		[XmlElement("FLAGA_BP")]
-		public bool FLAGA_BP { get; set; }
+		public bool FLAGA_BP
+		{
+			get { return this.m_bFlagaBP; }
+			set { this.m_bFlagaBP = value; }
+		}
 
 		[XmlElement("FLAGA_BJST")]
-		public bool FLAGA_BJST { get; set; }
+		public bool FLAGA_BJST
+		{
+			get { return this.m_bFlagaBJST; }
+			set { this.m_bFlagaBJST = value; }
+		}
 
 		[XmlElement("FLAGA_I")]
-		public bool FLAGA_I { get; set; }
+		public bool FLAGA_I
+		{
+			get { return this.m_bFlagaI; }
+			set { this.m_bFlagaI = value; }
+		}
 
 		[XmlElement("FLAGA_IFP")]
-		public bool FLAGA_IFP { get; set; }
+		public bool FLAGA_IFP
+		{
+			get { return this.m_bFlagaIFP; }
+			set { this.m_bFlagaIFP = value; }
+		}
 
 		[XmlElement("FLAGA_IPFRON")]
-		public bool FLAGA_IPFRON { get; set; }
+		public bool FLAGA_IPFRON
+		{
+			get { return this.m_bFlagaIPFRON; }
+			set { this.m_bFlagaIPFRON = value; }
+		}
 
 		[XmlElement("FLAGA_P")]
-		public bool FLAGA_P { get; set; }
+		public bool FLAGA_P
+		{
+			get { return this.m_bFlagaP; }
+			set { this.m_bFlagaP = value; }
+		}
 
 		[XmlElement("FLAGA_PP")]
-		public bool FLAGA_PP { get; set; }
+		public bool FLAGA_PP
+		{
+			get { return this.m_bFlagaPP; }
+			set { this.m_bFlagaPP = value; }
+		}
 		#endregion
 	}
 }
