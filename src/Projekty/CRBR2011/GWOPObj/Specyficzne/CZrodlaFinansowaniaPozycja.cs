@@ -27,22 +27,22 @@ namespace GWOPObj
 		#endregion
 
 		#region stale static
-		public static string OPIS_PODSUMOWANIE = "Suma";
-		public static string OPIS_KSP = "Krajowe środki publiczne, w tym";
+		public static string OPIS_PODSUMOWANIE = CInstytucjeZrodlaSfinansowania.OPIS_PODSUMOWANIE;
+		public static string OPIS_KSP = CInstytucjeZrodlaSfinansowania.OPIS_KSP;
 		public static string LP_KSP = "1.";
-		public static string OPIS_BP = "- budżet państwa";
+		public static string OPIS_BP = CInstytucjeZrodlaSfinansowania.OPIS_BP;
 		public static string LP_BP = "1.1.";
-		public static string OPIS_BJST = "- budżet jednostek samorządu terytorialnego";
+		public static string OPIS_BJST = CInstytucjeZrodlaSfinansowania.OPIS_BJST;
 		public static string LP_BJST = "1.2.";
-		public static string OPIS_I = "- inne krajowe środki publiczne";
+		public static string OPIS_I = CInstytucjeZrodlaSfinansowania.OPIS_I;
 		public static string LP_I = "1.3.";
-		public static string OPIS_IFP = "Fundusz pracy";
+		public static string OPIS_IFP = CInstytucjeZrodlaSfinansowania.OPIS_IFP;
 		public static string LP_IFP = "2.";
-		public static string OPIS_OIFRON = "Państwowy Fundusz Rehabilitacji Osób Niepełnosprawnych";
+		public static string OPIS_OIFRON = CInstytucjeZrodlaSfinansowania.OPIS_OIFRON;
 		public static string LP_OIFRON = "3.";
-		public static string OPIS_P = "Pozostałe źródła";
+		public static string OPIS_P = CInstytucjeZrodlaSfinansowania.OPIS_P;
 		public static string LP_P = "4.";
-		public static string OPIS_PP = "- prywatne";
+		public static string OPIS_PP = CInstytucjeZrodlaSfinansowania.OPIS_PP;
 		public static string LP_PP = "4.1.";
 		#endregion
 
