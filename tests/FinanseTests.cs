@@ -20,8 +20,14 @@ namespace GWOPObj.Tests
             Assert.Equal(150m, w.PostepFinansowy_WydatkiCalkowite_WydatkiBiezace());
             Assert.Equal(150m, w.KWOTA_KWALI);
             Assert.Equal("Wartość musi być dodatnia", Assert.Throws<Exception>(() => pierwsze.WYDATKI_OKRES = -1).Message);
+            pierwsze.WYDATKI_WNIOSKOWANE = 1000;
+            pierwsze.WYDATKI_KWAL_POCZATEK = 200;
+            w.DajWierszPostepFinansowy_KosztyPosrednie().WYDATKI_OKRES = 10;
 
             w.PostepFinansowy_UsunZadanie(pierwsze);
+            CPostepFinansowyPozycja ogolem = w.DajWierszPostepFinansowy_KosztyOgolem();
+            Assert.Equal(new[] { 0m, 60m, 0m }, new[] { ogolem.WYDATKI_WNIOSKOWANE, ogolem.WYDATKI_OKRES, ogolem.WYDATKI_KWAL_POCZATEK });
+            Assert.Equal(60m, w.KWOTA_KWALI);
             Assert.Equal("Zadanie 1", drugie.OPIS);
             Assert.Equal("1.1.", drugie.LP_2_RAP);
             Assert.Equal("Zadanie 1", w.PostepRzeczowy.Single().OPIS);
@@ -44,6 +50,20 @@ namespace GWOPObj.Tests
             Assert.Single(w.PostepRzeczowy);
             Assert.Equal(0, w.ZestawienieDokumentow_Dokumenty_Policz());
             Assert.Equal(1, w.ZestawienieDokumentow.Count(d => d.FLAGA_ZADANIE));
+            Assert.Equal(0m, w.ZestawienieDokumentow.Single(d => d.FLAGA_PODSUMOWANIE).KWOTA_KWAL);
+            Assert.Equal(0m, w.KWOTA_KWALI);
+
+            CPostepFinansowyPozycja pozycja = null, personel = null;
+            CPostepRzeczowyPozycja rzeczowy = null;
+            w.DodajPozycjeZdefiniowana(ref pozycja, ref personel, ref rzeczowy, "Promocja");
+            Assert.Equal(new[] { "Zadanie 2", "1.2.", "1.2.1.", "Zadanie 2" }, new[] { pozycja.OPIS, pozycja.LP_2_RAP, personel.LP_2_RAP, rzeczowy.OPIS });
+            Assert.Equal("Promocja", rzeczowy.TRESC);
+            w.DodajDokumentDoZestawienia(w.DajWierszZadanieZestawienieDokumentow_WedlugOpisu("Zadanie 2")).KWOTA_KWAL = 70;
+            Assert.Equal(70m, pozycja.WYDATKI_OKRES);
+            Assert.Equal(70m, w.KWOTA_KWALI);
+            w.PostepFinansowy_UsunZadanie(pozycja);
+            Assert.Equal(0, w.ZestawienieDokumentow_Dokumenty_Policz());
+            Assert.Equal(1, w.ZestawienieDokumentow.Count(d => d.FLAGA_ZADANIE));
         }
 
         [Fact]
@@ -61,6 +81,16 @@ namespace GWOPObj.Tests
             w.UsunDokumentZZestawienia(drugi);
             Assert.Equal(100m, Razem(w).KWOTA_KWAL);
             Assert.Equal(100m, w.KWOTA_KWALI);
+
+            w.DodajDokumentDoZestawienia(w.DajWierszZadanieZestawienieDokumentow_WedlugOpisu("Zadanie 2")).KWOTA_KWAL = 20;
+            w.DodajDokumentDoKosztowPosrednich(w.ZestawienieDokumentow.Single(d => d.FLAGA_KOSZTY_POSREDNIE_NAGLOWEK)).KWOTA_KWAL = 15;
+            Assert.Equal(135m, w.KWOTA_KWALI);
+            w.UsunDokumentyZZestawienia();
+            Assert.Equal(0, w.ZestawienieDokumentow_Dokumenty_Policz());
+            Assert.All(w.ZestawienieDokumentow.Where(d => d.FLAGA_ZADANIE_PODSUMOWANIE || d.FLAGA_PODSUMOWANIE), d => Assert.Equal(0m, d.KWOTA_KWAL));
+            Assert.All(w.PostepFinansowy, p => Assert.Equal(0m, p.WYDATKI_OKRES));
+            Assert.Equal(0m, w.KWOTA_KWALI);
+            Assert.Equal(0m, w.ZrodlaFinansowania_BP_WydatkiKwalifikowane());
         }
 
         [Fact]
@@ -98,6 +128,21 @@ namespace GWOPObj.Tests
             Assert.Equal(1, w.ZestawienieDokumentow_Dokumenty_Policz());
             Assert.Equal(100m, Razem(w).KWOTA_KWAL);
             Assert.Equal(100m, w.PostepFinansowy[0].WYDATKI_OKRES);
+
+            w.DodajDokumentDoKosztowPosrednich(w.ZestawienieDokumentow.Single(d => d.FLAGA_KOSZTY_POSREDNIE_NAGLOWEK)).KWOTA_KWAL = 35;
+            w.UtworzKopieZestawieniaDokumentow();
+            dokument = w.ZestawienieDokumentow.First(d => d.FLAGA_ZADANIE_DOKUMENT);
+            dokument.KWOTA_KWAL = 60;
+            w.PrzywrocZestawienieDokumentow();
+            dokument = w.ZestawienieDokumentow.First(d => d.FLAGA_ZADANIE_DOKUMENT);
+            Assert.Equal(100m, dokument.KWOTA_KWAL);
+            w.UtworzKopieZestawieniaDokumentow();
+            w.UsunDokumentZZestawienia(dokument);
+            w.PrzywrocZestawienieDokumentow();
+            dokument = w.ZestawienieDokumentow.First(d => d.FLAGA_ZADANIE_DOKUMENT);
+            Assert.Equal(new decimal?[] { 123.45m, 100m, 100m, 23.45m }, new[] { dokument.KWOTA_BRUTTO, dokument.KWOTA_NETTO, dokument.KWOTA_KWAL, dokument.KWOTA_VAT });
+            Assert.Equal(100m, Razem(w).KWOTA_KWAL);
+            Assert.Equal(135m, w.KWOTA_KWALI);
 
             CWniosek wczytany = Wnioski.Wczytaj(Wnioski.Zapisz(w));
             List<CDataPozycja> daty = wczytany.ZestawienieDokumentow.Single(d => d.FLAGA_ZADANIE_DOKUMENT).DataZaplaty;

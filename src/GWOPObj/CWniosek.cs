@@ -366,6 +366,7 @@ namespace GWOPObj
 
             zadanie = new CPostepFinansowyPozycja();
             zadanie.FLAGA_ZADANIE = true;
+            zadanie.OPIS = "Zadanie " + tmpLP.ToString();
             zadanie.LP_2_RAP = string.Format("1.{0}.", tmpLP);
             zadanie.PARENT = this;
             // --------------
@@ -381,10 +382,12 @@ namespace GWOPObj
             m_listPostepFinansowy.Insert(numerWstawianiaNowegoZadania + 1, zadanie_wydatki_personelu);
             // --------------
             zadanie_postep_rzeczowy = new CPostepRzeczowyPozycja();
+            zadanie_postep_rzeczowy.OPIS = "Zadanie " + tmpLP.ToString();
             zadanie_postep_rzeczowy.PARENT = this;
             PostepRzeczowy.Add(zadanie_postep_rzeczowy);
             // --------------
             DodajZestawienieDokumentow(tmpLP, innaNazwa);
+            zadanie.TRESC = innaNazwa;
             // ==========================
            
         }
@@ -585,6 +588,9 @@ namespace GWOPObj
         {
             string nazwa = pozycja.OPIS;
             string nazwaTresc = pozycja.TRESC;
+            pozycja.WYDATKI_WNIOSKOWANE = 0;
+            pozycja.WYDATKI_OKRES = 0;
+            pozycja.WYDATKI_KWAL_POCZATEK = 0;
 
             int licz = PostepFinansowy.IndexOf(pozycja);
             PostepFinansowy.RemoveAt(licz + 1);

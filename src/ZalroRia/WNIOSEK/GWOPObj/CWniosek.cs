@@ -516,7 +516,7 @@ namespace GWOPObj
             foreach (CZestawienieDokumentowPozycja item in items)
             {
                 if (ZestawienieDokumentow != null)
-                    ZestawienieDokumentow.Remove(item);
+                    UsunDokumentZZestawienia(item);
             }
         }
 
@@ -532,7 +532,7 @@ namespace GWOPObj
             ZestawienieDokumentowKopia = new List<CZestawienieDokumentowPozycja>();
             if (ZestawienieDokumentow != null && ZestawienieDokumentow.Count > 0)
             {
-                this.ZestawienieDokumentowKopia.AddRange(this.ZestawienieDokumentow);
+                OBJHelper.CreateListCopy<CZestawienieDokumentowPozycja>(ZestawienieDokumentow, ref _zestawienieDokumentowKopia);
             }
         }
 
@@ -540,8 +540,7 @@ namespace GWOPObj
         {
             if (ZestawienieDokumentowKopia != null && ZestawienieDokumentow != null)
             {
-                ZestawienieDokumentow.Clear();
-                ZestawienieDokumentow.AddRange(this.ZestawienieDokumentowKopia);
+                OBJHelper.RecoverList<CZestawienieDokumentowPozycja>(ZestawienieDokumentowKopia, ref m_listZestawienieDokumentow);
                 foreach (CZestawienieDokumentowPozycja pozycja in this.ZestawienieDokumentow)
                 {
                     pozycja.RefreshData();
@@ -620,7 +619,6 @@ namespace GWOPObj
                 return;
             int index_zadanie = ZestawienieDokumentow.IndexOf(item_zadanie);
             ArrayList listaUsuwanychDoZestawienia = new ArrayList();
-            listaUsuwanychDoZestawienia.Add(item_zadanie);
             bool bFlag = true;
             foreach (CZestawienieDokumentowPozycja item in ZestawienieDokumentow)
             {
@@ -632,8 +630,11 @@ namespace GWOPObj
                         bFlag = false;
                 }
             }
+            listaUsuwanychDoZestawienia.Add(item_zadanie);
             foreach (CZestawienieDokumentowPozycja item2 in listaUsuwanychDoZestawienia)
             {
+                if (item2.FLAGA_ZADANIE_DOKUMENT)
+                    UsunDokumentZZestawienia(item2);
                 ZestawienieDokumentow.Remove(item2);
             }
         }
