@@ -91,12 +91,27 @@ namespace GWOPObj.Tests
         public void KopiaZalacznika2PrzywracaWartosci()
         {
             CWniosek w = Wnioski.Wypelniony();
+            CZal2_6Pozycja dodatkowy = w.Zal2_6_Dodatkowe_Dodaj();
+            dodatkowy.Nazwa = "Liczba wizyt";
+            foreach (CWniosek.Value6 pole in dodatkowy.Row.GetFields(false))
+                pole.Text = "4";
+            CZal2_8Pozycja uzytkownika = w.Zal2_8_Uzytkownika_Dodaj();
+            uzytkownika.GrupaDocelowa = "Rolnicy";
+            uzytkownika.WartoscDocelowaText = "50";
+            uzytkownika.Zakonczyly_K = uzytkownika.Zakonczyly_M = uzytkownika.Kontynuuja_K = uzytkownika.Kontynuuja_M = 1;
             w.CreateAttachement2Copy();
             w.DajWiersz_Zal2_4_byWyksztalcenie(CWniosek.Zal2_Wyksztalcenie.Wyzsze).Mr_K = 9;
             w.DajWiersz_Zal2_6_byWiersz(6, 1, 1, 0).Mr_K_Gui = "7";
-            w.Pozycje_Zal2_8[0].Zakonczyly_K = 1;
+            w.Pozycje_Zal2_8_TylkoWidoczne[0].Zakonczyly_K = 1;
+            w.Pozycje_Zal2_8_TylkoWidoczne[0].Kontynuuja_K = null;
 
             w.RecoverAttachement2FromCopy();
+            Assert.Equal("4", w.Pozycje_Zal2_6_TylkoWidoczne[0].Mr_K_Gui);
+            Assert.Equal(4u, w.Pozycje_Zal2_8_TylkoWidoczne[0].Zakonczyly_K);
+            Assert.Subset(new HashSet<CZal2_8Pozycja>(w.Pozycje_Zal2_8), new HashSet<CZal2_8Pozycja>(w.Pozycje_Zal2_8_Uzytkownika.Concat(w.Pozycje_Zal2_8_TylkoWidoczne)));
+            Assert.Empty(Wnioski.Bledy(w));
+            w.Zal2_6_Dodatkowe_Usuń(w.Pozycje_Zal2_6_Dodatkowe.Single());
+            Assert.DoesNotContain(w.Pozycje_Zal2_6, p => p.Dodatkowe);
             CZal2_4Pozycja wyzsze = w.DajWiersz_Zal2_4_byWyksztalcenie(CWniosek.Zal2_Wyksztalcenie.Wyzsze);
             Assert.Equal(3u, wyzsze.Mr_K);
             Assert.Same(w, wyzsze.PARENT);
@@ -212,6 +227,13 @@ namespace GWOPObj.Tests
             w.SprawdzWskaznikiPOKLPostepRzeczowy(ref bledy, ref ostrzezenia, null, new CSlownik(Slownik()));
             Assert.Equal("INSTYTUCJE POŚREDNICZĄCE: WSKAŹNIKI POKL: Wartość wskaźnika 'Liczba osób - ogółem' nie równa się odpowidającej mu wartości wskaźnika z tabeli nr 7 postępu rzeczowego.",
                 Assert.Single(ostrzezenia).ErrorDecription);
+
+            poczatek = 0;
+            wiersze = w.Wskazniki_POKLPostepRzeczowy.Count;
+            w.DajZakresWnioskuPOKL(ref poczatek, ref wiersze);
+            w.Wskazniki_POKLPostepRzeczowy.RemoveRange(poczatek, wiersze - poczatek);
+            w.PrzenumerujWnioskiOPlatnosc();
+            Assert.Equal(new[] { 1, 1, 1, 2, 2, 2 }, w.Wskazniki_POKLPostepRzeczowy.Select(p => p.WniosekId));
         }
 
         [Fact]

@@ -392,6 +392,8 @@ namespace GWOPObj
         public void RecoverZal28FromCopy()
         {
             OBJHelper.RecoverList<CZal2_8Pozycja>(Pozycje_Zal2_8_Kopia, ref m_list_zal2_8);
+            Zalacznik2_8_UstawWidoczneWiersze();
+            Zalacznik2_8_UstawWierszeUzytkownika();
         }
 
         // załącznik 2.7

@@ -594,6 +594,8 @@ namespace GWOPObj
         public void RecoverZal26FromCopy()
         {
             OBJHelper.RecoverList(Pozycje_Zal2_6_Kopia, ref m_list_zal2_6);
+            Zalacznik2_6_UstawDodatkoweWiersze();
+            Zalacznik2_6_UstawWidocznoscWierszy(PROJEKT_DZIALANIE);
         }
         #endregion
 

@@ -897,6 +897,8 @@ namespace GWOPObj
                     wsk.WniosekId = i;
                     i++;
                 }
+                else
+                    wsk.WniosekId = i - 1;
             }
         }
 
