@@ -72,6 +72,8 @@ namespace GWOPObj.Tests
             CWniosek w = Wnioski.Wypelniony();
             CZestawienieDokumentowPozycja drugi = w.DodajDokumentDoZestawienia(w.DajWierszZadanieZestawienieDokumentow_WedlugOpisu("Zadanie 1"));
             drugi.KWOTA_KWAL = 30;
+            drugi.DOKUMENT_DATA_WYSTAWIENIA = null;
+            Assert.Equal("", drugi.DOKUMENT_DATA_WYSTAWIENIA_2_XML);
             Assert.Equal(130m, Razem(w).KWOTA_KWAL);
             Assert.Equal(130m, w.PostepFinansowy[0].WYDATKI_OKRES);
             Assert.Equal(2, w.ZestawienieDokumentow_Dokumenty_Policz());
@@ -149,6 +151,8 @@ namespace GWOPObj.Tests
             Assert.Equal(new DateTime(2010, 3, 15), daty[0].DATA);
             Assert.Equal(new DateTime(2010, 4, 1), daty[1].DATA_OD);
             Assert.Equal(new DateTime(2010, 4, 20), daty[1].DATA_DO);
+            daty[0].DATA = null;
+            Assert.Equal("", daty[0].DATA_2_XML);
             Assert.Equal(100m, Razem(wczytany).KWOTA_KWAL);
         }
 

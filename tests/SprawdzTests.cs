@@ -66,6 +66,10 @@ namespace GWOPObj.Tests
                 new[] { "KOREKTY FINANSOWE: Błędny numer wniosku - wiersz1" });
             yield return przypadek(w => w.Harmonogram[0].DATA_OD = new DateTime(2010, 10, 15),
                 new[] { "HARMONOGRAM: Błędne daty w harmonogramie dla wiersza 1" });
+            yield return przypadek(w => w.Harmonogram[0].DATA_OD = null,
+                new[] { "HARMONOGRAM: Brak daty od w wierszu 1" });
+            yield return przypadek(w => w.Harmonogram[0].DATA_DO_FORM = null,
+                new[] { "HARMONOGRAM: Brak daty do w wierszu 1" });
             yield return przypadek(w => w.CZY_REALIZACJA_ZGODNA_Z_ZASADAMI_POLITYKI_WSPOLNOTY = false,
                 new[] { "INFORMACJE: Brak działań naprawczych w przypadku niezgodności z zasadami polityk wspólnoty" });
             yield return przypadek(w =>

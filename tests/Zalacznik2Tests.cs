@@ -42,6 +42,9 @@ namespace GWOPObj.Tests
             Assert.Equal(new uint?[] { 10, 5 }, new[] { zal28.Zakonczyly_O, zal28.Kontynuuja_O });
             Assert.Equal(50m, zal28.Efektywnosc_O);
             Assert.Equal("200,00", zal28.StopienRealizacjiWskaznikaText);
+
+            CWniosek.KMO tylkoOgolem = new CWniosek.KMO { TylkoO = true, O = 5 };
+            Assert.Equal(8u, (tylkoOgolem + new CWniosek.KMO { K = 1, M = 2 }).O);
         }
 
         [Fact]
@@ -85,6 +88,9 @@ namespace GWOPObj.Tests
             wczytany.PROJEKT_DZIALANIE = "3.1. Modernizacja systemu zarządzania";
             Assert.False(wczytany.SprawdzCzyDostepnyZal28());
             Assert.Empty(wczytany.Pozycje_Zal2_8_TylkoWidoczne);
+            wczytany.PROJEKT_PRIORYTET = "I. Zatrudnienie i integracja społeczna";
+            wczytany.PROJEKT_DZIALANIE = "1.4. Wsparcie systemowe";
+            Assert.False(wczytany.SprawdzCzyDostepnyZal28());
         }
 
         [Fact]
@@ -138,6 +144,15 @@ namespace GWOPObj.Tests
             Assert.Equal("Liczba osób, które zakończyły udział w projekcie*", stary.DajWiersz_Zal2_6_byWiersz(6, 3, 1, 0).Nazwa);
             Assert.True(stary.DajWiersz_Zal2_6_byWiersz(8, 1, 8, 0).TylkoO);
             Assert.Equal("4", stary.DajWiersz_Zal2_6_byWiersz(6, 1, 1, 0).Mr_K_Gui);
+
+            CWniosek sprzed531 = CWniosek.NowyWniosek();
+            sprzed531.InsertPosition(sprzed531.DajWiersz_Zal2_6_byWiersz(8, 1, 2, 1), 8, 1, 5, 0, "Liczba szkoleń", false, false);
+            sprzed531.InsertPosition(sprzed531.Pozycje_Zal2_6.Last(), 5, 1, 2, 0, "Liczba pracowników", false, false);
+            sprzed531.APP_WERSJA = "5.3.0";
+            sprzed531.SynchronizujSlowniki();
+            Assert.StartsWith("Odsetek dysponentów III stopnia", sprzed531.DajWiersz_Zal2_6_byWiersz(5, 1, 4, 0).Nazwa);
+            Assert.Equal("Liczba szkoleń", sprzed531.DajWiersz_Zal2_6_byWiersz(8, 1, 6, 0).Nazwa);
+            Assert.StartsWith("Liczba osób zwolnionych", sprzed531.DajWiersz_Zal2_6_byWiersz(8, 1, 7, 0).Nazwa);
         }
 
         [Fact]
@@ -220,6 +235,7 @@ namespace GWOPObj.Tests
 
             bledy.Clear();
             w.Wskazniki_POKLPostepRzeczowy[6].WniosekZaOkresDo = new DateTime(2010, 6, 30);
+            w.Wskazniki_POKLPostepRzeczowy[0].WniosekZaOkresDo = null;
             w.SprawdzWskaznikiPOKLPostepRzeczowy(ref bledy, ref ostrzezenia, null, new CSlownik(Slownik()));
             Assert.Equal(new[] { "INSTYTUCJE POŚREDNICZĄCE: WSKAŹNIKI POKL: Brak daty w wierszu: 1", "INSTYTUCJE POŚREDNICZĄCE: WSKAŹNIKI POKL: Brak daty w wierszu: 2" }, bledy.Select(b => b.ErrorDecription));
             Assert.Empty(ostrzezenia);
@@ -255,6 +271,7 @@ namespace GWOPObj.Tests
 
             Assert.Throws<CWniosek.Row6Exception>(() => wartosc.Text = "-5%");
             Assert.Throws<CWniosek.Row6Exception>(() => wartosc.Text = "abc");
+            Assert.Throws<CWniosek.Row6Exception>(() => wartosc.Text = "abc%");
             Assert.Equal("12,50", wartosc.Text);
             Assert.Equal(CWniosek.Type6.Decimal, wartosc.Type);
         }

@@ -68,7 +68,7 @@ namespace GWOPObj
         poz = DajWiersz_Zal2_6_byWiersz(5, 1, 2, 0);
         poz = InsertPosition(poz, 5, 1, 3, 0, "Odsetek dysponentów I stopnia środków budżetowych państwa, którzy byli objęci wsparciem w zakresie przygotowania i wdrożenia wieloletniego planowania budżetowego w ujęciu zadaniowym", true, true);
         poz = InsertPosition(poz, 5, 1, 4, 0, "Odsetek dysponentów II stopnia środków budżetowych państwa, którzy byli objęci wsparciem w zakresie przygotowania i wdrożenia wieloletniego planowania budżetowego w ujęciu zadaniowym", true, true);
-        poz = InsertPosition(poz, 5, 1, 4, 0, "Odsetek dysponentów III stopnia środków budżetowych państwa, którzy byli objęci wsparciem w zakresie przygotowania i wdrożenia wieloletniego planowania budżetowego w ujęciu zadaniowym", true, true);
+        poz = InsertPosition(poz, 5, 1, 5, 0, "Odsetek dysponentów III stopnia środków budżetowych państwa, którzy byli objęci wsparciem w zakresie przygotowania i wdrożenia wieloletniego planowania budżetowego w ujęciu zadaniowym", true, true);
 
         poz = DajWiersz_Zal2_6_byWiersz(5, 2, 2, 3);
         poz = InsertPosition(poz, 5, 2, 3, 0, "Odsetek dysponentów środków budżetów JST, którzy byli objęci wsparciem w zakresie przygotowania i wdrożenia wieloletniego planowania budżetowego w ujęciu zadaniowym", true, true);
@@ -102,7 +102,7 @@ namespace GWOPObj
         poz = InsertPosition(poz, 8, 1, 3, 0, "Liczba pracowników o niskich kwalifikacjach, którzy zakończyli udział w projektach szkoleniowych", false, false);
 
         poz = DajWiersz_Zal2_6_byWiersz(8, 1, 6, 0);
-        Przenumeruj(8, 1, 6, 1);
+        Przenumeruj(8, 1, 7, 1);
         poz = InsertPosition(poz, 8, 1, 7, 0, "Liczba osób zwolnionych w przedsiębiorstwach dotkniętych procesami restrukturyzacyjnymi, którzy zostali objęci działaniami szybkiego reagowania", false, false);
 
         poz = DajWiersz_Zal2_6_byWiersz(9, 1, 3, 2);

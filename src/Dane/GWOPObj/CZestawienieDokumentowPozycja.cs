@@ -146,7 +146,7 @@ namespace GWOPObj
             }
             set
             {
-                m_dDataWystawienia = Convert.ToDateTime(value);
+                m_dDataWystawienia = value;
             }
         }
         ///<summary>Data wystawienia wykazywanego dokumentu</summary>

@@ -440,7 +440,7 @@ namespace GWOPObj
                 Boolean decIsDecimal = Decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out dec);
                 Boolean intIsInteger = Int32.TryParse(text, NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out intg);
 
-                if (isPercent)
+                if (isPercent && decIsDecimal)
                 {
                     number = dec;
                     type = Type6.Percent;

@@ -114,7 +114,7 @@ namespace GWOPObj
             }
             set
             {
-                m_WniosekZaOkresDo = Convert.ToDateTime(value);
+                m_WniosekZaOkresDo = value;
             }
         }
 

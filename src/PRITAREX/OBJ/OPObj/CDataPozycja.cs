@@ -23,7 +23,7 @@ namespace GWOPObj
             }
             set
             {
-                m_dData = Convert.ToDateTime(value);
+                m_dData = value;
                 m_dDataOD = null;
                 m_dDataDO = null;
             }
@@ -53,7 +53,7 @@ namespace GWOPObj
             }
             set
             {
-                m_dDataOD = Convert.ToDateTime(value);
+                m_dDataOD = value;
                 m_dData = null;
             }
         }
@@ -81,7 +81,7 @@ namespace GWOPObj
             }
             set
             {
-                m_dDataDO = Convert.ToDateTime(value);
+                m_dDataDO = value;
                 m_dData = null;
             }
         }

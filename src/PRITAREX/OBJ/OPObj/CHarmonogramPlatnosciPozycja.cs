@@ -39,7 +39,7 @@ namespace GWOPObj
             }
             set
             {
-                m_dDataOD = Convert.ToDateTime(value);
+                m_dDataOD = value;
             }
         }
 
@@ -49,7 +49,7 @@ namespace GWOPObj
         public string DATA_OD_FORM
         {
             get { if (this.FLAG_PODSUMOWANIE) return "Suma";  if (m_dDataOD == null) return null; else return (m_dDataOD.Value.ToString("yyyy-MM-dd")); }
-            set { m_dDataOD = Convert.ToDateTime(value); }
+            set { m_dDataOD = value == null ? (DateTime?)null : Convert.ToDateTime(value); }
         }
 
 
@@ -78,7 +78,7 @@ namespace GWOPObj
         public string DATA_DO_FORM
         {
             get { if (this.FLAG_PODSUMOWANIE) return string.Empty; if (m_dDataDO == null) return null; else return (m_dDataDO.Value.ToString("yyyy-MM-dd")); }
-            set { if (this.FLAG_PODSUMOWANIE) return; m_dDataDO = Convert.ToDateTime(value); }
+            set { if (this.FLAG_PODSUMOWANIE) return; m_dDataDO = value == null ? (DateTime?)null : Convert.ToDateTime(value); }
         }
 
 
@@ -92,7 +92,7 @@ namespace GWOPObj
             }
             set
             {
-                m_dDataDO = Convert.ToDateTime(value);
+                m_dDataDO = value;
             }
         }
 

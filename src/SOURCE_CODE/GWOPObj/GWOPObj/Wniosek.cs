@@ -481,6 +481,8 @@ namespace GWOPObj
 
                 pres.Okres = a.Okres??b.Okres;
                 pres.TylkoO = a.TylkoO || b.TylkoO;
+                if (pres.TylkoO)
+                    pres.O = Add(a.O, b.O);
 
                 return pres;
             }

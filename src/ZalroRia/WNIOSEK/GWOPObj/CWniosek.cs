@@ -600,9 +600,9 @@ namespace GWOPObj
             {
                 if (bFlag && ZestawienieDokumentow.IndexOf(item) > index_zadanie)
                 {
-                    if (!item.FLAGA_ZADANIE)
+                    if (item.FLAGA_ZADANIE_DOKUMENT || item.FLAGA_ZADANIE_PODSUMOWANIE)
                         listaUsuwanychDoZestawienia.Add(item);
-                    if (item.FLAGA_ZADANIE)
+                    if (item.FLAGA_ZADANIE || item.FLAGA_ZADANIE_PODSUMOWANIE_WSZYSTKICH)
                         bFlag = false;
                 }
             }
