@@ -505,11 +505,9 @@ namespace GWOPObj
                 if (value == null)
                     return;
               
-                CHarmonogramPlatnosciPozycja[] arrPc = (CHarmonogramPlatnosciPozycja[])value;
-
                 this.Harmonogram.Clear();
 
-                foreach (CHarmonogramPlatnosciPozycja pc in arrPc)
+                foreach (CHarmonogramPlatnosciPozycja pc in value)
                 {
                     pc.PARENT = this;
                     this.Harmonogram.Add(pc);
@@ -738,11 +736,9 @@ namespace GWOPObj
                 if (value == null)
                     return;
 
-                CWskaznikPOKLPostepRzeczowy[] arrPc = (CWskaznikPOKLPostepRzeczowy[])value;
-
                 this.Wskazniki_POKLPostepRzeczowy.Clear();
 
-                foreach (CWskaznikPOKLPostepRzeczowy pc in arrPc)
+                foreach (CWskaznikPOKLPostepRzeczowy pc in value)
                 {
                     this.Wskazniki_POKLPostepRzeczowy.Add(pc);
                 }

@@ -59,9 +59,8 @@ namespace GWOPObj
             {
                 if(null==value)
                   return;
-                CZal2_5Pozycja[] wejscie=value;
                 Pozycje_Zal2_5.Clear();
-                foreach(CZal2_5Pozycja zal2_5 in wejscie)
+                foreach(CZal2_5Pozycja zal2_5 in value)
                 {
                     zal2_5.PARENT = this;
                     Pozycje_Zal2_5.Add(zal2_5);
@@ -200,14 +199,12 @@ namespace GWOPObj
             {
                 if (null == value)
                     return;
-                CPostepFinansowyPozycja[] wejscie = value;
-
-                if (m_listPostepFinansowy == null)
+                                if (m_listPostepFinansowy == null)
                     m_listPostepFinansowy = new List<CPostepFinansowyPozycja>();
 
                 m_listPostepFinansowy.Clear();
 
-                foreach (CPostepFinansowyPozycja poz in wejscie)
+                foreach (CPostepFinansowyPozycja poz in value)
                 {
                     poz.PARENT = this;
                     m_listPostepFinansowy.Add(poz);

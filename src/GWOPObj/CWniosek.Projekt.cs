@@ -157,7 +157,7 @@ namespace GWOPObj
                 if (value == null)
                     return;
 
-                CZal2_8Pozycja[] arr = (CZal2_8Pozycja[])value;
+                CZal2_8Pozycja[] arr = value;
                 Pozycje_Zal2_8.Clear();
                 for (int i = 0; i < arr.Length; i++)
                 {
@@ -436,7 +436,7 @@ namespace GWOPObj
                 if (value == null)
                     return;
 
-                CZal2_7Pozycja[] arr = (CZal2_7Pozycja[])value;
+                CZal2_7Pozycja[] arr = value;
                 Pozycje_Zal2_7.Clear();
                 for (int i = 0; i < arr.Length; i++)
                 {
@@ -611,9 +611,7 @@ namespace GWOPObj
                     int endPriorytet = PROJEKT_PRIORYTET.IndexOf('.');
                     if (endPriorytet != -1)
                     {
-                        string rom = PROJEKT_PRIORYTET.Substring(0, endPriorytet);
-
-                        return rom;
+                        return PROJEKT_PRIORYTET.Substring(0, endPriorytet);
                     }
 
                 }
@@ -670,12 +668,10 @@ namespace GWOPObj
         {
             get
             {
-                string result = String.Format(FORMAT_NUMER_UMOWY, this.m_strProjektNumerUmowy_IDWP,
+                return String.Format(FORMAT_NUMER_UMOWY, this.m_strProjektNumerUmowy_IDWP,
                     this.m_strProjektNumerUmowy_REG,
                     this.m_strProjektNumerUmowy_NRK, this.m_strProjektNumerUmowy_ROK,
                     this.m_strProjektNumerUmowy_NR);
-
-                return result;
             }
             set { m_strProjektNumerUmowy = value; }
         }
@@ -913,7 +909,7 @@ namespace GWOPObj
                 if (value == null)
                     return;
 
-                CZal2_1bPozycja[] arr = (CZal2_1bPozycja[])value;
+                CZal2_1bPozycja[] arr = value;
                 Pozycje_Zal2_1b.Clear();
                 for (int i = 0; i < arr.Length; i++)
                 {

@@ -23,19 +23,19 @@ namespace GWOPObj
 
             // liczba osob z wszystkich pozycji w przedziale 'Mr'
             CZal2_1aPozycja w = DajWiersz_Zal2_1a_byOkres(CWniosek.Zal2_Okres.Mr);
-            if (w.Rozpoczely.K == ((uint?)(w.Zakonczyly.K + w.Przerwaly.K + Zal2_1a_Kontynuuja.K)) == false)
+            if (w.Rozpoczely.K == (w.Zakonczyly.K + w.Przerwaly.K + Zal2_1a_Kontynuuja.K) == false)
             {
                 errorMessage = "Błędna liczba osób dla okresu 'Mr' dla 'Kobiet'";
                 bledy.Add(new CError(nameLabel, errorMessage, errorMessageStart + errorCategory + errorMessage, typeZalacznik2Form));
             }
 
-            if (w.Rozpoczely.M == ((uint?)(w.Zakonczyly.M + w.Przerwaly.M + Zal2_1a_Kontynuuja.M)) == false)
+            if (w.Rozpoczely.M == (w.Zakonczyly.M + w.Przerwaly.M + Zal2_1a_Kontynuuja.M) == false)
             {
                 errorMessage = "Błędna liczba osób dla okresu 'Mr' dla 'Mężczyzn'";
                 bledy.Add(new CError(nameLabel, errorMessage, errorMessageStart + errorCategory + errorMessage, typeZalacznik2Form));
             }
 
-            if (w.Rozpoczely.O == ((uint?)(w.Zakonczyly.O + w.Przerwaly.O + Zal2_1a_Kontynuuja.O)) == false)
+            if (w.Rozpoczely.O == (w.Zakonczyly.O + w.Przerwaly.O + Zal2_1a_Kontynuuja.O) == false)
             {
                 errorMessage = "Błędna liczba osób dla okresu 'Mr' dla 'Ogółem'";
                 bledy.Add(new CError(nameLabel, errorMessage, errorMessageStart + errorCategory + errorMessage, typeZalacznik2Form));
@@ -43,19 +43,19 @@ namespace GWOPObj
 
             // liczba osób z wszystkich pozycji w przedziale Mp
             CZal2_1aPozycja p = DajWiersz_Zal2_1a_byOkres(CWniosek.Zal2_Okres.Mp);
-            if (p.Rozpoczely.K == ((uint?)(p.Zakonczyly.K + p.Przerwaly.K + Zal2_1a_Kontynuuja.K)) == false)
+            if (p.Rozpoczely.K == (p.Zakonczyly.K + p.Przerwaly.K + Zal2_1a_Kontynuuja.K) == false)
             {
                 errorMessage = "Błędna liczba osób dla okresu 'Mp' dla 'Kobiet'";
                 bledy.Add(new CError(nameLabel, errorMessage, errorMessageStart + errorCategory + errorMessage, typeZalacznik2Form));
             }
 
-            if (p.Rozpoczely.M == ((uint?)(p.Zakonczyly.M + p.Przerwaly.M + Zal2_1a_Kontynuuja.M)) == false)
+            if (p.Rozpoczely.M == (p.Zakonczyly.M + p.Przerwaly.M + Zal2_1a_Kontynuuja.M) == false)
             {
                 errorMessage = "Błędna liczba osób dla okresu 'Mp' dla 'Mężczyzn'";
                 bledy.Add(new CError(nameLabel, errorMessage, errorMessageStart + errorCategory + errorMessage, typeZalacznik2Form));
             }
 
-            if (p.Rozpoczely.O == ((uint?)(p.Zakonczyly.O + p.Przerwaly.O + Zal2_1a_Kontynuuja.O)) == false)
+            if (p.Rozpoczely.O == (p.Zakonczyly.O + p.Przerwaly.O + Zal2_1a_Kontynuuja.O) == false)
             {
                 errorMessage = "Błędna liczba osób dla okresu 'Mp' dla 'Ogółem'";
                 bledy.Add(new CError(nameLabel, errorMessage, errorMessageStart + errorCategory + errorMessage, typeZalacznik2Form));
@@ -198,13 +198,11 @@ namespace GWOPObj
                 if (value == null)
                     return;
 
-                CUzyskanyPrzychodPozycja[] tmpValue = value;
-
-                if (UzyskanyPrzychod == null)
+                                if (UzyskanyPrzychod == null)
                     UzyskanyPrzychod = new List<CUzyskanyPrzychodPozycja>();
 
                 UzyskanyPrzychod.Clear();
-                foreach (CUzyskanyPrzychodPozycja i in tmpValue)
+                foreach (CUzyskanyPrzychodPozycja i in value)
                 {
                     i.PARENT = this;
                     UzyskanyPrzychod.Add(i);
@@ -309,9 +307,8 @@ namespace GWOPObj
                 if (value == null)
                     return;
 
-                CRozliczenieKwotyPozycja[] tmpValue = value;
                 RozliczenieKwoty.Clear();
-                foreach (CRozliczenieKwotyPozycja i in tmpValue)
+                foreach (CRozliczenieKwotyPozycja i in value)
                 {
                     i.PARENT = this;
                     RozliczenieKwoty.Add(i);

@@ -325,10 +325,8 @@ namespace GWOPObj
             set
             {
                 if (value == null) return;
-                CWskaznikPOKL[] array1 = (CWskaznikPOKL[])value;
-
                 Wskazniki_POKL.Clear();
-                foreach (CWskaznikPOKL poz in array1)
+                foreach (CWskaznikPOKL poz in value)
                     Wskazniki_POKL.Add(poz);
             }
             get

@@ -286,9 +286,8 @@ namespace GWOPObj
 			{
 				if (value != null)
 				{
-					CPostepRzeczowyPozycja[] itemArr = value;
 					PostepRzeczowy.Clear();
-					foreach (CPostepRzeczowyPozycja item in itemArr)
+					foreach (CPostepRzeczowyPozycja item in value)
 					{
 						item.PARENT = this;
 						PostepRzeczowy.Add(item);
@@ -442,7 +441,7 @@ namespace GWOPObj
 					Type6? temp_mod = temp;
 					if (temp_mod != null && ignoreTypes != null)
 					{
-						temp_mod = (Type6)(temp_mod & (~ignoreTypes));
+						temp_mod = temp_mod & (~ignoreTypes);
 						if (temp_mod == null || temp_mod == 0)
 							continue;
 					}
@@ -590,7 +589,7 @@ namespace GWOPObj
 		{
 			public static Type6 GetType6(TypeOfRow6 tr)
 			{
-				switch ((TypeOfRow6)tr)
+				switch (tr)
 				{
 					case TypeOfRow6.Integer:
 						return Type6.Integer;
@@ -615,7 +614,7 @@ namespace GWOPObj
 
 			public static TypeOfRow6 GetTypeOfRow6Narrow(Type6 tr)
 			{
-				switch ((Type6)tr)
+				switch (tr)
 				{
 					case Type6.Integer:
 						return TypeOfRow6.Integer;
@@ -634,7 +633,7 @@ namespace GWOPObj
 			/// </summary>
 			public static TypeOfRow6 GetTypeOfRow6Wide(Type6 tr)
 			{
-				switch ((Type6)tr)
+				switch (tr)
 				{
 					case Type6.Integer:
 						return TypeOfRow6.Integer;
@@ -674,7 +673,7 @@ namespace GWOPObj
 						if (current == null)
 							current = curr_iter;
 						else
-							current = (TypeOfRow6?)(current | curr_iter);
+							current = current | curr_iter;
 					}
 				}
 				return current;
@@ -696,7 +695,7 @@ namespace GWOPObj
 					{
 						if (ignoreTypes != null)
 						{
-							type_mod = (Type6?)(type_mod.Value & (~ignoreTypes));
+							type_mod = type_mod.Value & (~ignoreTypes);
 							if (type_mod == null || type_mod == 0)
 								continue;
 						}
@@ -715,9 +714,7 @@ namespace GWOPObj
 				if (mode == null)
 					return false;
 
-				bool ret = TypeOfRow6Helper.TypeIsAnyOf(mode, TypeOfRow6.Decimal | TypeOfRow6.Percent);
-
-				return ret;
+				return TypeOfRow6Helper.TypeIsAnyOf(mode, TypeOfRow6.Decimal | TypeOfRow6.Percent);
 			}
 
 			public static bool IsTextType(TypeOfRow6? mode)
@@ -725,9 +722,7 @@ namespace GWOPObj
 				if (mode == null)
 					return false;
 
-				bool ret = TypeOfRow6Helper.TypeIsAnyOf(mode, TypeOfRow6.DecimalText | TypeOfRow6.PercentText);
-
-				return ret;
+				return TypeOfRow6Helper.TypeIsAnyOf(mode, TypeOfRow6.DecimalText | TypeOfRow6.PercentText);
 			}
 
 			public static bool ContainsTextableType(TypeOfRow6? mode)

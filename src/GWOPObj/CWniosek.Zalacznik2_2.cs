@@ -365,9 +365,8 @@ namespace GWOPObj
             {
                 if (value == null)
                     return;
-                CKorektyFinansowePozycja[] arr = (CKorektyFinansowePozycja[])value;
                 KorektyFinansowe.Clear();
-                foreach (CKorektyFinansowePozycja pozycja in arr)
+                foreach (CKorektyFinansowePozycja pozycja in value)
                 {
                     pozycja.PARENT = this;
                     KorektyFinansowe.Add(pozycja);
@@ -445,9 +444,8 @@ namespace GWOPObj
             {
                 if (value == null)
                     return;
-                CInstytucjeZrodlaSfinansowania[] arr = (CInstytucjeZrodlaSfinansowania[])value;
                 InstytucjeZrodlaFinansowania.Clear();
-                foreach (CInstytucjeZrodlaSfinansowania pozycja in arr)
+                foreach (CInstytucjeZrodlaSfinansowania pozycja in value)
                 {
                     pozycja.PARENT = this;
                     InstytucjeZrodlaFinansowania.Add(pozycja);

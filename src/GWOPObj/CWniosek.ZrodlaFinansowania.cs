@@ -48,45 +48,33 @@ namespace GWOPObj
             {
                 kmoZal21aMpZalacznik2 = zal2_1bPozMp.Rozpoczely;
             }
-            string message = string.Format("Liczba osób nie może być różna od określonej w zakładce pierwszej. ", new object[0]);
-            uint? k = kmoMrSuma.K;
-            uint? nullable2 = kmoZal21aMrZalacznik2.K;
-            if ((k.GetValueOrDefault() != nullable2.GetValueOrDefault()) || (k.HasValue != nullable2.HasValue))
+            string message = "Liczba osób nie może być różna od określonej w zakładce pierwszej. ";
+            if (kmoMrSuma.K != kmoZal21aMrZalacznik2.K)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mr/K'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
             }
-            k = kmoMrSuma.M;
-            nullable2 = kmoZal21aMrZalacznik2.M;
-            if ((k.GetValueOrDefault() != nullable2.GetValueOrDefault()) || (k.HasValue != nullable2.HasValue))
+            if (kmoMrSuma.M != kmoZal21aMrZalacznik2.M)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mr/M'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
             }
-            k = kmoMrSuma.O;
-            nullable2 = kmoZal21aMrZalacznik2.O;
-            if ((k.GetValueOrDefault() != nullable2.GetValueOrDefault()) || (k.HasValue != nullable2.HasValue))
+            if (kmoMrSuma.O != kmoZal21aMrZalacznik2.O)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mr/Ogółem'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
             }
-            k = kmoMpSuma.K;
-            nullable2 = kmoZal21aMpZalacznik2.K;
-            if ((k.GetValueOrDefault() != nullable2.GetValueOrDefault()) || (k.HasValue != nullable2.HasValue))
+            if (kmoMpSuma.K != kmoZal21aMpZalacznik2.K)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mp/K'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
             }
-            k = kmoMpSuma.M;
-            nullable2 = kmoZal21aMpZalacznik2.M;
-            if ((k.GetValueOrDefault() != nullable2.GetValueOrDefault()) || (k.HasValue != nullable2.HasValue))
+            if (kmoMpSuma.M != kmoZal21aMpZalacznik2.M)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mp/M'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
             }
-            k = kmoMpSuma.O;
-            nullable2 = kmoZal21aMpZalacznik2.O;
-            if ((k.GetValueOrDefault() != nullable2.GetValueOrDefault()) || (k.HasValue != nullable2.HasValue))
+            if (kmoMpSuma.O != kmoZal21aMpZalacznik2.O)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mp/Ogółem'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
@@ -97,23 +85,17 @@ namespace GWOPObj
                 KMO kmoMrZal24 = zal2_4.Mr;
                 KMO kmoMpZal24 = zal2_4.Mp;
                 string wyksztalcenie = zal2_4.Wyksztalcenie_Tekst;
-                uint? nullable3 = kmoMpZal24.K;
-                uint? nullable4 = kmoMrZal24.K;
-                if (((nullable3.GetValueOrDefault() < nullable4.GetValueOrDefault()) && (nullable3.HasValue && nullable4.HasValue)) ? true : false)
+                if (kmoMpZal24.K < kmoMrZal24.K)
                 {
                     opisBledu = string.Format(message2, wyksztalcenie, "K");
                     bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
                 }
-                nullable3 = kmoMpZal24.M;
-                nullable4 = kmoMrZal24.M;
-                if (((nullable3.GetValueOrDefault() < nullable4.GetValueOrDefault()) && (nullable3.HasValue && nullable4.HasValue)) ? true : false)
+                if (kmoMpZal24.M < kmoMrZal24.M)
                 {
                     opisBledu = string.Format(message2, wyksztalcenie, "M");
                     bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
                 }
-                nullable3 = kmoMpZal24.O;
-                nullable4 = kmoMrZal24.O;
-                if (((nullable3.GetValueOrDefault() < nullable4.GetValueOrDefault()) && (nullable3.HasValue && nullable4.HasValue)) ? true : false)
+                if (kmoMpZal24.O < kmoMrZal24.O)
                 {
                     opisBledu = string.Format(message2, wyksztalcenie, "Ogółem");
                     bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
@@ -129,8 +111,7 @@ namespace GWOPObj
             }
             foreach (KMO km in lista)
             {
-                uint? wartoscK = km.K;
-                if ((!wartoscK.HasValue || !km.M.HasValue) || !km.O.HasValue)
+                if (!km.K.HasValue || !km.M.HasValue || !km.O.HasValue)
                 {
                     opisBledu = "Nie wszystkie pola zostały wypełnione.";
                     bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));

@@ -135,7 +135,6 @@ namespace GWOPObj
 			// STEP2
 			
 			List<KMO> lista= new List<KMO> ();
-			lista.Clear();
 			foreach (CZal2_3Pozycja zalPoz in Pozycje_Zal2_3)
             {
 				
