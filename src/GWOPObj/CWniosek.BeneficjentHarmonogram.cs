@@ -356,11 +356,11 @@ namespace GWOPObj
         {
             get
             {
-                return m_strBeneficjentOświadczenieData;
+                return m_dtBeneficjentOświadczenieData;
             }
             set
             {
-                m_strBeneficjentOświadczenieData = value;
+                m_dtBeneficjentOświadczenieData = value;
             }
         }
         /// <summary>
@@ -371,13 +371,13 @@ namespace GWOPObj
         {
             get
             {
-                if (m_strBeneficjentOświadczenieData == null)
+                if (m_dtBeneficjentOświadczenieData == null)
                     return "";
-                else return CConvert.DateToString(m_strBeneficjentOświadczenieData.Value);
+                else return CConvert.DateToString(m_dtBeneficjentOświadczenieData.Value);
             }
             set
             {
-                m_strBeneficjentOświadczenieData = CConvert.StringToDate(value);
+                m_dtBeneficjentOświadczenieData = CConvert.StringToDate(value);
             }
         }
         //Siedziba
@@ -574,30 +574,30 @@ namespace GWOPObj
             ArrayList aHKSI = new ArrayList();
 
 
-            sbyte kwatal=0;
+            sbyte kwartal=0;
             int rok=0;
 
-            DajKwartalRokDlaDaty(PROJEKT_WNIOSEK_ZA_DO.Value, ref kwatal, ref rok);
+            DajKwartalRokDlaDaty(PROJEKT_WNIOSEK_ZA_DO.Value, ref kwartal, ref rok);
 
-            if (kwatal == 4)
+            if (kwartal == 4)
             {
-                kwatal = 1;
+                kwartal = 1;
                 rok++;
             }
-            else kwatal++;
+            else kwartal++;
 
             CHarmonogramDoKSI harmonogram;
             for(int i=4;i>0;i--)
             {
                 harmonogram = new CHarmonogramDoKSI();
                 harmonogram.ROK=rok;
-                harmonogram.KWARTAL=kwatal;
+                harmonogram.KWARTAL=kwartal;
                 harmonogram.WARTOSC = 0;
                 aHKSI.Add(harmonogram);
-                kwatal++;
-                if (kwatal == 5)
+                kwartal++;
+                if (kwartal == 5)
                 {
-                    kwatal = 1;
+                    kwartal = 1;
                     rok++;
 
                 }
@@ -616,7 +616,7 @@ namespace GWOPObj
 
             ArrayList aHKSI = InicjujHarmonogramDlaKSI();
 
-            sbyte kwatal = 0;
+            sbyte kwartal = 0;
             int rok = 0;
 
             CHarmonogramDoKSI harmonogram;
@@ -624,13 +624,13 @@ namespace GWOPObj
                 {
                     if (!h.FLAG_PODSUMOWANIE)
                     {
-                        kwatal = 0; rok = 0;
+                        kwartal = 0; rok = 0;
 
-                        DajKwartalRokDlaDaty((DateTime)h.DATA_DO, ref kwatal, ref rok);
+                        DajKwartalRokDlaDaty((DateTime)h.DATA_DO, ref kwartal, ref rok);
 
                         harmonogram = null;
 
-                        harmonogram = DajHarmonogramDla(kwatal, rok, aHKSI);
+                        harmonogram = DajHarmonogramDla(kwartal, rok, aHKSI);
 
                         if (harmonogram != null)
                         {
@@ -974,14 +974,14 @@ namespace GWOPObj
 
         public void DajZakresWnioskuPOKL(ref int index, ref int numberOfRows)
         {
-            int start2 = 0, end2 = numberOfRows-1;
+            int start = 0, end = numberOfRows-1;
 
             for (int i = index; i >= 0; i--)
             {
                 CWskaznikPOKLPostepRzeczowy wsk = this.Wskazniki_POKLPostepRzeczowy[i];
                 if (wsk.IsHeader)
                 {
-                    start2 = i;
+                    start = i;
                     break;
                 }
             }
@@ -991,13 +991,13 @@ namespace GWOPObj
                 CWskaznikPOKLPostepRzeczowy wsk = this.Wskazniki_POKLPostepRzeczowy[i];
                 if (wsk.IsHeader)
                 {
-                    end2 = i - 1;
+                    end = i - 1;
                     break;
                 }
             }
 
-            index = start2;
-            numberOfRows = end2+1;
+            index = start;
+            numberOfRows = end+1;
         }
         #endregion
     }

@@ -214,34 +214,34 @@ namespace GWOPObj
 
         public void InicjujBrakujaceElementyPostepuFinansowego()
         {
-            CPostepFinansowyPozycja przechowalnia;
+            CPostepFinansowyPozycja pozycja;
 
             // Sekcja stawki jednostkowe
-            przechowalnia = DajWierszPostepFinansowy_StawkiJednostkowe();
+            pozycja = DajWierszPostepFinansowy_StawkiJednostkowe();
             // jesli go nie ma - utworz
-            if (przechowalnia == null)
+            if (pozycja == null)
             {
-                przechowalnia = new CPostepFinansowyPozycja();
-                przechowalnia.FLAGA_STAWKI_JEDNOSTKOWE = true;
-                przechowalnia.OPIS = CPostepFinansowyPozycja.OPIS_STAWKI_JEDNOSTKOWE;
-                przechowalnia.LP_2_RAP = CPostepFinansowyPozycja.LP_STAWKI_JEDNOSTKOWE;
-                przechowalnia.PARENT = this;
+                pozycja = new CPostepFinansowyPozycja();
+                pozycja.FLAGA_STAWKI_JEDNOSTKOWE = true;
+                pozycja.OPIS = CPostepFinansowyPozycja.OPIS_STAWKI_JEDNOSTKOWE;
+                pozycja.LP_2_RAP = CPostepFinansowyPozycja.LP_STAWKI_JEDNOSTKOWE;
+                pozycja.PARENT = this;
 
-                m_listPostepFinansowy.Add(przechowalnia);
+                m_listPostepFinansowy.Add(pozycja);
             }
 
             // Kwoty ryczaltowe
-            przechowalnia = DajWierszPostepFinansowy_KwotyRyczaltowe();
+            pozycja = DajWierszPostepFinansowy_KwotyRyczaltowe();
             // jesli go nie ma - utworz
-            if (przechowalnia == null)
+            if (pozycja == null)
             {
-                przechowalnia = new CPostepFinansowyPozycja();
-                przechowalnia.FLAGA_KWOTY_RYCZALTOWE = true;
-                przechowalnia.OPIS = CPostepFinansowyPozycja.OPIS_KWOTY_RYCZALTOWE;
-                przechowalnia.LP_2_RAP = CPostepFinansowyPozycja.LP_KWOTY_RYCZALTOWE;
-                przechowalnia.PARENT = this;
+                pozycja = new CPostepFinansowyPozycja();
+                pozycja.FLAGA_KWOTY_RYCZALTOWE = true;
+                pozycja.OPIS = CPostepFinansowyPozycja.OPIS_KWOTY_RYCZALTOWE;
+                pozycja.LP_2_RAP = CPostepFinansowyPozycja.LP_KWOTY_RYCZALTOWE;
+                pozycja.PARENT = this;
 
-                m_listPostepFinansowy.Add(przechowalnia);
+                m_listPostepFinansowy.Add(pozycja);
             }
 
             int ZestawienieDokumentowIdx = 0;
@@ -317,33 +317,33 @@ namespace GWOPObj
 
         public CPostepFinansowyPozycja DodajZadanie()
         {
-            int tmpLP = (PostepFinansowy.Count - 7) / 2 + 1;
+            int lpZadania = (PostepFinansowy.Count - 7) / 2 + 1;
            
-            CPostepFinansowyPozycja temp = new CPostepFinansowyPozycja();
-            temp.FLAGA_ZADANIE = true;
-            temp.OPIS = "Zadanie " + tmpLP.ToString();
-            temp.LP_2_RAP = string.Format("1.{0}.", tmpLP);
-            temp.PARENT = this;
+            CPostepFinansowyPozycja zadanie = new CPostepFinansowyPozycja();
+            zadanie.FLAGA_ZADANIE = true;
+            zadanie.OPIS = "Zadanie " + lpZadania.ToString();
+            zadanie.LP_2_RAP = string.Format("1.{0}.", lpZadania);
+            zadanie.PARENT = this;
             // --------------
-            CPostepFinansowyPozycja temp2 = new CPostepFinansowyPozycja();
-            temp2.FLAGA_WYDATKI_PERSONELU = true;
-            temp2.OPIS = CPostepFinansowyPozycja.OPIS_WYDATKI_PERSONELU;
-            temp2.LP_2_RAP = string.Format("1.{0}.1.", tmpLP);
-            temp2.PARENT = this;
+            CPostepFinansowyPozycja wydatkiPersonelu = new CPostepFinansowyPozycja();
+            wydatkiPersonelu.FLAGA_WYDATKI_PERSONELU = true;
+            wydatkiPersonelu.OPIS = CPostepFinansowyPozycja.OPIS_WYDATKI_PERSONELU;
+            wydatkiPersonelu.LP_2_RAP = string.Format("1.{0}.1.", lpZadania);
+            wydatkiPersonelu.PARENT = this;
 
-            //W numeracji elementów postępu rzeczowego włączone są pozycje nie będące zadaniami, stąd mnożenie tmpLP*2
-            int numerWstawianiaNowegoZadania = (tmpLP - 1) * 2;
-            m_listPostepFinansowy.Insert(numerWstawianiaNowegoZadania, temp);
-            m_listPostepFinansowy.Insert(numerWstawianiaNowegoZadania + 1, temp2);
+            //W numeracji elementów postępu rzeczowego włączone są pozycje nie będące zadaniami, stąd mnożenie lpZadania*2
+            int numerWstawianiaNowegoZadania = (lpZadania - 1) * 2;
+            m_listPostepFinansowy.Insert(numerWstawianiaNowegoZadania, zadanie);
+            m_listPostepFinansowy.Insert(numerWstawianiaNowegoZadania + 1, wydatkiPersonelu);
             // --------------
             CPostepRzeczowyPozycja progress = new CPostepRzeczowyPozycja();
-            progress.OPIS = "Zadanie " + tmpLP.ToString();
+            progress.OPIS = "Zadanie " + lpZadania.ToString();
             progress.PARENT = this;
             PostepRzeczowy.Add(progress);
             // --------------
-            DodajZestawienieDokumentow(tmpLP);
+            DodajZestawienieDokumentow(lpZadania);
             // ==========================
-            return temp;
+            return zadanie;
         }
 
         public void DodajPozycjeZdefiniowana(ref CPostepFinansowyPozycja zadanie,
@@ -359,31 +359,31 @@ namespace GWOPObj
                                              ref CPostepRzeczowyPozycja zadanie_postep_rzeczowy,
                                              String innaNazwa)
         {
-            int tmpLP = (PostepFinansowy.Count - 7) / 2 + 1;
+            int lpZadania = (PostepFinansowy.Count - 7) / 2 + 1;
 
             zadanie = new CPostepFinansowyPozycja();
             zadanie.FLAGA_ZADANIE = true;
-            zadanie.OPIS = "Zadanie " + tmpLP.ToString();
-            zadanie.LP_2_RAP = string.Format("1.{0}.", tmpLP);
+            zadanie.OPIS = "Zadanie " + lpZadania.ToString();
+            zadanie.LP_2_RAP = string.Format("1.{0}.", lpZadania);
             zadanie.PARENT = this;
             // --------------
             zadanie_wydatki_personelu = new CPostepFinansowyPozycja();
             zadanie_wydatki_personelu.FLAGA_WYDATKI_PERSONELU = true;
             zadanie_wydatki_personelu.OPIS = CPostepFinansowyPozycja.OPIS_WYDATKI_PERSONELU;
-            zadanie_wydatki_personelu.LP_2_RAP = string.Format("1.{0}.1.", tmpLP);
+            zadanie_wydatki_personelu.LP_2_RAP = string.Format("1.{0}.1.", lpZadania);
             zadanie_wydatki_personelu.PARENT = this;
 
-            //W numeracji elementów postępu rzeczowego włączone są pozycje nie będące zadaniami, stąd mnożenie tmpLP*2
-            int numerWstawianiaNowegoZadania = (tmpLP - 1) * 2;
+            //W numeracji elementów postępu rzeczowego włączone są pozycje nie będące zadaniami, stąd mnożenie lpZadania*2
+            int numerWstawianiaNowegoZadania = (lpZadania - 1) * 2;
             m_listPostepFinansowy.Insert(numerWstawianiaNowegoZadania, zadanie);
             m_listPostepFinansowy.Insert(numerWstawianiaNowegoZadania + 1, zadanie_wydatki_personelu);
             // --------------
             zadanie_postep_rzeczowy = new CPostepRzeczowyPozycja();
-            zadanie_postep_rzeczowy.OPIS = "Zadanie " + tmpLP.ToString();
+            zadanie_postep_rzeczowy.OPIS = "Zadanie " + lpZadania.ToString();
             zadanie_postep_rzeczowy.PARENT = this;
             PostepRzeczowy.Add(zadanie_postep_rzeczowy);
             // --------------
-            DodajZestawienieDokumentow(tmpLP, innaNazwa);
+            DodajZestawienieDokumentow(lpZadania, innaNazwa);
             zadanie.TRESC = innaNazwa;
             // ==========================
            
@@ -391,35 +391,35 @@ namespace GWOPObj
 
         public CPostepFinansowyPozycja DodajZadanieZdefiniowane(String nazwaKategorii, int wartosc)
         {
-            int tmpLP = (PostepFinansowy.Count - 7) / 2 + 1;
+            int lpZadania = (PostepFinansowy.Count - 7) / 2 + 1;
 
-            CPostepFinansowyPozycja temp = new CPostepFinansowyPozycja();
-            temp.FLAGA_ZADANIE = true;
-            temp.OPIS = "Zadanie " + tmpLP.ToString();
-            temp.LP_2_RAP = string.Format("1.{0}.", tmpLP);
-            temp.PARENT = this;
+            CPostepFinansowyPozycja zadanie = new CPostepFinansowyPozycja();
+            zadanie.FLAGA_ZADANIE = true;
+            zadanie.OPIS = "Zadanie " + lpZadania.ToString();
+            zadanie.LP_2_RAP = string.Format("1.{0}.", lpZadania);
+            zadanie.PARENT = this;
             // --------------
-            CPostepFinansowyPozycja temp2 = new CPostepFinansowyPozycja();
-            temp2.FLAGA_WYDATKI_PERSONELU = true;
-            temp2.OPIS = CPostepFinansowyPozycja.OPIS_WYDATKI_PERSONELU;
-            temp2.LP_2_RAP = string.Format("1.{0}.1.", tmpLP);
-            temp2.PARENT = this;
-            temp2.WYDATKI_WNIOSKOWANE = wartosc;
+            CPostepFinansowyPozycja wydatkiPersonelu = new CPostepFinansowyPozycja();
+            wydatkiPersonelu.FLAGA_WYDATKI_PERSONELU = true;
+            wydatkiPersonelu.OPIS = CPostepFinansowyPozycja.OPIS_WYDATKI_PERSONELU;
+            wydatkiPersonelu.LP_2_RAP = string.Format("1.{0}.1.", lpZadania);
+            wydatkiPersonelu.PARENT = this;
+            wydatkiPersonelu.WYDATKI_WNIOSKOWANE = wartosc;
 
-            //W numeracji elementów postępu rzeczowego włączone są pozycje nie będące zadaniami, stąd mnożenie tmpLP*2
-            int numerWstawianiaNowegoZadania = (tmpLP - 1) * 2;
-            m_listPostepFinansowy.Insert(numerWstawianiaNowegoZadania, temp);
-            m_listPostepFinansowy.Insert(numerWstawianiaNowegoZadania + 1, temp2);
+            //W numeracji elementów postępu rzeczowego włączone są pozycje nie będące zadaniami, stąd mnożenie lpZadania*2
+            int numerWstawianiaNowegoZadania = (lpZadania - 1) * 2;
+            m_listPostepFinansowy.Insert(numerWstawianiaNowegoZadania, zadanie);
+            m_listPostepFinansowy.Insert(numerWstawianiaNowegoZadania + 1, wydatkiPersonelu);
             // --------------
             CPostepRzeczowyPozycja progress = new CPostepRzeczowyPozycja();
-            progress.OPIS = "Zadanie " + tmpLP.ToString();
+            progress.OPIS = "Zadanie " + lpZadania.ToString();
             progress.PARENT = this;
             PostepRzeczowy.Add(progress);
             // --------------
-            DodajZestawienieDokumentow(tmpLP);
-            temp.TRESC = nazwaKategorii;
+            DodajZestawienieDokumentow(lpZadania);
+            zadanie.TRESC = nazwaKategorii;
             // ==========================
-            return temp;
+            return zadanie;
         }
 
         public decimal PostepFinansowy_WydatkiCalkowite_WydatkiBiezace()

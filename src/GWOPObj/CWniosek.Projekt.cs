@@ -33,15 +33,15 @@ namespace GWOPObj
         const string LOWER_DATE = "2006-12-12 00:00:00.000";
         const string UPPER_DATE = "2015-12-31 00:00:00.000";
 
-        const char SEPERATOR = ';';
+        const char SEPARATOR = ';';
 
-        private bool _zal2_Dostepne_8;
+        private bool m_bZal2_8_NieDotyczy;
         private List<CZal2_7Pozycja> m_list_zal2_7;
         private List<CZal2_7Pozycja> m_list_zal2_7_kopia;
 
         private bool _zal2_Dostepne_7;
 
-        private int m_strPoddzialanieChildCount;
+        private int m_nPoddzialanieChildCount;
         private List<CZal2_1bPozycja> m_list_zal2_1b = null;
 
         // lista dla potrzeb trybu szybki wniosek - usunięta zostanie w przypadku cofnięcia do edycji
@@ -169,8 +169,8 @@ namespace GWOPObj
         [XmlElement("ZAL2_DOSTEPNE_8")]
         public bool Zal2_8_NieDotyczy
         {
-            get { return _zal2_Dostepne_8; }
-            set { _zal2_Dostepne_8 = value; }
+            get { return m_bZal2_8_NieDotyczy; }
+            set { m_bZal2_8_NieDotyczy = value; }
         }
 
         [XmlElement("ZAL2_8_KOMENTARZ")]
@@ -479,8 +479,8 @@ namespace GWOPObj
             string frameName = "POSTĘP RZECZOWY: ";
             string str = null;
 
-            CZal2_7Pozycja CZal = (Pozycje_Zal2_7.Count > 0) ? Pozycje_Zal2_7[0] : null;
-            if (CZal != null && CZal.Male <= 0 && CZal.Mikro <= 0 && CZal.Srednie <= 0)
+            CZal2_7Pozycja pozycja = (Pozycje_Zal2_7.Count > 0) ? Pozycje_Zal2_7[0] : null;
+            if (pozycja != null && pozycja.Male <= 0 && pozycja.Mikro <= 0 && pozycja.Srednie <= 0)
             {
                 str = "Wartość dla conajmniej jednego z pól małe/mikro/średnie musi być większa od zera.";
                 bledy.Add(new CError(ctrlName, str, frameName + sectionName + str, typeZalacznik2Form));
@@ -652,8 +652,8 @@ namespace GWOPObj
         [XmlIgnore]
         public int PROJEKT_PODDZIALANIE_CHILD_COUNT
         {
-            get { return m_strPoddzialanieChildCount; }
-            set { m_strPoddzialanieChildCount = value; }
+            get { return m_nPoddzialanieChildCount; }
+            set { m_nPoddzialanieChildCount = value; }
         }
 
         [XmlElement("PROJEKT_NAZWA")]

@@ -135,7 +135,7 @@ namespace GWOPObj
                 }
                 Mode = current_mode;
             }
-            void CheckIfChangedMode(Value6 field, Type6ChangedEventArgs T6CEar)
+            void CheckIfChangedMode(Value6 field, Type6ChangedEventArgs typeChange)
             {
                 TypeOfRow6? current_mode = ParseCurrentMode();
 
@@ -168,12 +168,12 @@ namespace GWOPObj
                         }
                         else if (TypeOfRow6Converter.IsTextableType(Mode))
                         {
-                            TypeOfRow6? TypeOfRow6TextType = TypeOfRow6Converter.GetTextTypeFromTextable(Mode);
+                            TypeOfRow6? textMode = TypeOfRow6Converter.GetTextTypeFromTextable(Mode);
 
-                            TypeOfRow6TextType = TypeOfRow6Helper.GetIntersection(current_mode, TypeOfRow6TextType.Value);
-                            if (TypeOfRow6TextType != null)
+                            textMode = TypeOfRow6Helper.GetIntersection(current_mode, textMode.Value);
+                            if (textMode != null)
                             {
-                                current_mode = TypeOfRow6TextType;
+                                current_mode = textMode;
                             }
                             else
                                 throw new Row6Exception(false, "Niedozowolny typ wartości.");
@@ -185,55 +185,55 @@ namespace GWOPObj
                 if (Mode.Value == current_mode.Value)
                     return;
 
-                QuestionForChangeMode(field, T6CEar, new TypeOfRow6ChangedEventArgs(Mode, current_mode));
+                QuestionForChangeMode(field, typeChange, new TypeOfRow6ChangedEventArgs(Mode, current_mode));
             }
 
-            void QuestionForChangeMode(Value6 field, Type6ChangedEventArgs T6CEar, TypeOfRow6ChangedEventArgs TRCEar)
+            void QuestionForChangeMode(Value6 field, Type6ChangedEventArgs typeChange, TypeOfRow6ChangedEventArgs modeChange)
             {
-                if ((T6CEar.Old != Type6.TextND && T6CEar.Old != Type6.Integer) || (T6CEar.New != Type6.Decimal || field.Type != Type6.Decimal))
+                if ((typeChange.Old != Type6.TextND && typeChange.Old != Type6.Integer) || (typeChange.New != Type6.Decimal || field.Type != Type6.Decimal))
                 {
-                    if (T6CEar.Old != null)
+                    if (typeChange.Old != null)
                     {
-                        string text = string.Format("Wprowadzenie wartości {0}ej w jednej komórce spowoduje zmianę typu wszystkich komórek w tym wierszu.\r\nZmienić tryb wiersza na {1}?", Type6Helper.NamePl(T6CEar.New), TypeOfRow6Helper.NamePl(TRCEar.New));
+                        string text = string.Format("Wprowadzenie wartości {0}ej w jednej komórce spowoduje zmianę typu wszystkich komórek w tym wierszu.\r\nZmienić tryb wiersza na {1}?", Type6Helper.NamePl(typeChange.New), TypeOfRow6Helper.NamePl(modeChange.New));
                         DialogResult z = MessageBox.Show(text, "Zmiana trybu wiersza", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                         if (z != DialogResult.OK && z != DialogResult.Yes)
                             throw new Row6Exception(true, null);
 
-                        if(TRCEar.New == TypeOfRow6.Percent && TRCEar.Old != TypeOfRow6.Percent && O_ND == false && MrMp.OdblokujOgolem==false && MainTable==true)
+                        if(modeChange.New == TypeOfRow6.Percent && modeChange.Old != TypeOfRow6.Percent && O_ND == false && MrMp.OdblokujOgolem==false && MainTable==true)
                         {
                               O_ND = true;
                               MrMp.OdblokujOgolem = true;
                         }
-                        if ((TRCEar.New != TypeOfRow6.Percent) && TRCEar.Old == TypeOfRow6.Percent && KM_ND == false && MrMp.OdblokujOgolem == true && MainTable == true)
+                        if ((modeChange.New != TypeOfRow6.Percent) && modeChange.Old == TypeOfRow6.Percent && KM_ND == false && MrMp.OdblokujOgolem == true && MainTable == true)
                         {
                             O_ND = false;
                             MrMp.OdblokujOgolem = false;
                         }
-                        RowChangeMode(T6CEar, TRCEar);
+                        RowChangeMode(typeChange, modeChange);
                     }
                 }
 
 
             }
-            void RowChangeMode(Type6ChangedEventArgs T6CEar, TypeOfRow6ChangedEventArgs TRCEar)
+            void RowChangeMode(Type6ChangedEventArgs typeChange, TypeOfRow6ChangedEventArgs modeChange)
             {
                 inRowChangeMode = true;
                 try
                 {
                     Type6 typeToChangeOn;
-                    if (TypeOfRow6Converter.IsTextType(TRCEar.New) == true)
-                        typeToChangeOn = TypeOfRow6Converter.GetType6(TypeOfRow6Converter.GetTextableTypeFromText(TRCEar.New.Value).Value);
+                    if (TypeOfRow6Converter.IsTextType(modeChange.New) == true)
+                        typeToChangeOn = TypeOfRow6Converter.GetType6(TypeOfRow6Converter.GetTextableTypeFromText(modeChange.New.Value).Value);
                     else
-                        typeToChangeOn = TypeOfRow6Converter.GetType6(TRCEar.New.Value);
+                        typeToChangeOn = TypeOfRow6Converter.GetType6(modeChange.New.Value);
 
                     foreach (Value6 V6 in GetFields(false))
                     {
-                        if (V6.Type != null && V6.Type.Value != Type6.TextND && V6.Type != T6CEar.New)
+                        if (V6.Type != null && V6.Type.Value != Type6.TextND && V6.Type != typeChange.New)
                         {
                             V6.SetType(typeToChangeOn);
                         }
                     }
-                    Mode = TRCEar.New;
+                    Mode = modeChange.New;
 
                     if (TypeOfRow6Helper.TypeIsMulti(Mode) == true)
                         throw new Row6Exception(false, "Nieprawidłowy tryb wiersza.");
@@ -244,16 +244,16 @@ namespace GWOPObj
                 }
             }
 
-            void CalcSRW_ChangedNumber(object sender, NumberChangedEventArgs NCEar)
+            void CalcSRW_ChangedNumber(object sender, NumberChangedEventArgs numberChange)
             {
                 Value6 value = (Value6)sender;
                 decimal? localMrMpO = MrMp.Mp.O.Number;
                 decimal? localWd = WDW.Number;
 
                 if (value == MrMp.Mp.O)
-                    localMrMpO = NCEar.Old;
+                    localMrMpO = numberChange.Old;
                 if (value == WDW)
-                    localWd = NCEar.Old;
+                    localWd = numberChange.Old;
 
                 Value6 tSRW = SRW.Copy();
                 CalcSRW(tSRW, localMrMpO, localWd, MrMp.Mp.O.Type);

@@ -225,17 +225,17 @@ namespace GWOPObj
         /// <param name="pozycja">Miejsce wstawienia nowego wiersza - pod pozycja</param>
         public void DodajUzyskanyPrzychod(CUzyskanyPrzychodPozycja pozycja)
         {
-            CUzyskanyPrzychodPozycja tmp = new CUzyskanyPrzychodPozycja();
-            tmp.PARENT = this;
+            CUzyskanyPrzychodPozycja nowaPozycja = new CUzyskanyPrzychodPozycja();
+            nowaPozycja.PARENT = this;
 
             if (pozycja == null)
             {
-                this.UzyskanyPrzychod.Add(tmp);
+                this.UzyskanyPrzychod.Add(nowaPozycja);
             }
             else
             {
                 int index = UzyskanyPrzychod.IndexOf(pozycja);
-                UzyskanyPrzychod.Insert(index, tmp);
+                UzyskanyPrzychod.Insert(index, nowaPozycja);
             }
         }
 
@@ -318,47 +318,47 @@ namespace GWOPObj
 
         public void InicjujRozliczenieKwoty()
         {
-            CRozliczenieKwotyPozycja val1 = new CRozliczenieKwotyPozycja();
-            val1.PARENT = this;
-            val1.FLAGA_CWP = true;
-            val1.OPIS = CRozliczenieKwotyPozycja.OPIS_CWP;
-            val1.LP = CRozliczenieKwotyPozycja.LP_CWP;
-            this.RozliczenieKwoty.Add(val1);
+            CRozliczenieKwotyPozycja cwp = new CRozliczenieKwotyPozycja();
+            cwp.PARENT = this;
+            cwp.FLAGA_CWP = true;
+            cwp.OPIS = CRozliczenieKwotyPozycja.OPIS_CWP;
+            cwp.LP = CRozliczenieKwotyPozycja.LP_CWP;
+            this.RozliczenieKwoty.Add(cwp);
 
-            CRozliczenieKwotyPozycja val2 = new CRozliczenieKwotyPozycja();
-            val2.PARENT = this;
-            val2.FLAGA_SZ = true;
-            val2.OPIS = CRozliczenieKwotyPozycja.OPIS_SZ;
-            val2.LP = CRozliczenieKwotyPozycja.LP_SZ;
-            this.RozliczenieKwoty.Add(val2);
+            CRozliczenieKwotyPozycja sz = new CRozliczenieKwotyPozycja();
+            sz.PARENT = this;
+            sz.FLAGA_SZ = true;
+            sz.OPIS = CRozliczenieKwotyPozycja.OPIS_SZ;
+            sz.LP = CRozliczenieKwotyPozycja.LP_SZ;
+            this.RozliczenieKwoty.Add(sz);
 
-            CRozliczenieKwotyPozycja val3 = new CRozliczenieKwotyPozycja();
-            val3.PARENT = this;
-            val3.FLAGA_KR = true;
-            val3.OPIS = CRozliczenieKwotyPozycja.OPIS_KR;
-            val3.LP = CRozliczenieKwotyPozycja.LP_KR;
-            this.RozliczenieKwoty.Add(val3);
+            CRozliczenieKwotyPozycja kr = new CRozliczenieKwotyPozycja();
+            kr.PARENT = this;
+            kr.FLAGA_KR = true;
+            kr.OPIS = CRozliczenieKwotyPozycja.OPIS_KR;
+            kr.LP = CRozliczenieKwotyPozycja.LP_KR;
+            this.RozliczenieKwoty.Add(kr);
 
-            CRozliczenieKwotyPozycja val4 = new CRozliczenieKwotyPozycja();
-            val4.PARENT = this;
-            val4.FLAGA_KRB = true;
-            val4.OPIS = CRozliczenieKwotyPozycja.OPIS_KRB;
-            val4.LP = CRozliczenieKwotyPozycja.LP_KRB;
-            this.RozliczenieKwoty.Add(val4);
+            CRozliczenieKwotyPozycja krb = new CRozliczenieKwotyPozycja();
+            krb.PARENT = this;
+            krb.FLAGA_KRB = true;
+            krb.OPIS = CRozliczenieKwotyPozycja.OPIS_KRB;
+            krb.LP = CRozliczenieKwotyPozycja.LP_KRB;
+            this.RozliczenieKwoty.Add(krb);
 
-            CRozliczenieKwotyPozycja val5 = new CRozliczenieKwotyPozycja();
-            val5.PARENT = this;
-            val5.FLAGA_PROCENT_R = true;
-            val5.OPIS = CRozliczenieKwotyPozycja.OPIS_PROCENT_R;
-            val5.LP = CRozliczenieKwotyPozycja.LP_PROCENT_R;
-            this.RozliczenieKwoty.Add(val5);
+            CRozliczenieKwotyPozycja procentR = new CRozliczenieKwotyPozycja();
+            procentR.PARENT = this;
+            procentR.FLAGA_PROCENT_R = true;
+            procentR.OPIS = CRozliczenieKwotyPozycja.OPIS_PROCENT_R;
+            procentR.LP = CRozliczenieKwotyPozycja.LP_PROCENT_R;
+            this.RozliczenieKwoty.Add(procentR);
 
-            CRozliczenieKwotyPozycja val6 = new CRozliczenieKwotyPozycja();
-            val6.PARENT = this;
-            val6.FLAGA_KWOTA_POZOSTALA = true;
-            val6.OPIS = CRozliczenieKwotyPozycja.OPIS_KWOTA_POZOSTALA;
-            val6.LP = CRozliczenieKwotyPozycja.LP_KWOTA_POZOSTALA;
-            this.RozliczenieKwoty.Add(val6);
+            CRozliczenieKwotyPozycja kwotaPozostala = new CRozliczenieKwotyPozycja();
+            kwotaPozostala.PARENT = this;
+            kwotaPozostala.FLAGA_KWOTA_POZOSTALA = true;
+            kwotaPozostala.OPIS = CRozliczenieKwotyPozycja.OPIS_KWOTA_POZOSTALA;
+            kwotaPozostala.LP = CRozliczenieKwotyPozycja.LP_KWOTA_POZOSTALA;
+            this.RozliczenieKwoty.Add(kwotaPozostala);
         }
 
         /// <summary>
@@ -855,11 +855,11 @@ namespace GWOPObj
         {
             get
             {
-                return m_dInsytucjeKosztyPosrednieRyczalt;
+                return m_dInstytucjeKosztyPosrednieRyczalt;
             }
             set
             {
-                m_dInsytucjeKosztyPosrednieRyczalt = value;
+                m_dInstytucjeKosztyPosrednieRyczalt = value;
             }
         }
 
@@ -871,11 +871,11 @@ namespace GWOPObj
         {
             get
             {
-                return CConvert.DecimalToString(m_dInsytucjeKosztyPosrednieRyczalt);
+                return CConvert.DecimalToString(m_dInstytucjeKosztyPosrednieRyczalt);
             }
             set
             {
-                m_dInsytucjeKosztyPosrednieRyczalt = CConvert.StringToDecimal(value);
+                m_dInstytucjeKosztyPosrednieRyczalt = CConvert.StringToDecimal(value);
             }
         }
 

@@ -19,7 +19,7 @@ namespace GWOPObj
         #region SprawdzHarmonogram
         private void SprawdzHarmonogram(ref List<CError> lista, Type typeHarmonogramForm)
         {
-            DateTime tmp = new DateTime(1900, 1, 1);
+            DateTime poprzedniaDataDo = new DateTime(1900, 1, 1);
             foreach (CHarmonogramPlatnosciPozycja pozycja in Harmonogram)
             {
                 if (!pozycja.FLAG_PODSUMOWANIE)
@@ -39,13 +39,13 @@ namespace GWOPObj
                         }
                     }
 
-                    DateTime tmp1;
+                    DateTime dataOd;
                     if (pozycja.DATA_OD != null)
                     {
-                        tmp1 = (DateTime)pozycja.DATA_OD;
-                        tmp1 = new DateTime(tmp1.Year, tmp1.Month, tmp1.Day);
-                        DateTime tmp2 = new DateTime(tmp.Year, tmp.Month, tmp.Day);
-                        if (tmp1 <= tmp2)
+                        dataOd = (DateTime)pozycja.DATA_OD;
+                        dataOd = new DateTime(dataOd.Year, dataOd.Month, dataOd.Day);
+                        DateTime dataPoprzednia = new DateTime(poprzedniaDataDo.Year, poprzedniaDataDo.Month, poprzedniaDataDo.Day);
+                        if (dataOd <= dataPoprzednia)
                         {
                             CError error = new CError();
                             error.ControlName = "label_harmonogtram_error";
@@ -69,18 +69,18 @@ namespace GWOPObj
                     
                     if (pozycja.DATA_DO != null)
                     {
-                        tmp = (DateTime)pozycja.DATA_DO;
-                        DateTime tmp2 = (DateTime)pozycja.DATA_DO;
+                        poprzedniaDataDo = (DateTime)pozycja.DATA_DO;
+                        DateTime dataDo = (DateTime)pozycja.DATA_DO;
                         if (PROJEKT_WNIOSEK_ZA_OD != null
                             && PROJEKT_WNIOSEK_ZA_DO != null
                             && (
-                                 (tmp2.Date >= ((DateTime)PROJEKT_WNIOSEK_ZA_OD).Date
-                                 && tmp2.Date <= ((DateTime)PROJEKT_WNIOSEK_ZA_DO).Date)
+                                 (dataDo.Date >= ((DateTime)PROJEKT_WNIOSEK_ZA_OD).Date
+                                 && dataDo.Date <= ((DateTime)PROJEKT_WNIOSEK_ZA_DO).Date)
                                  ||
-                                 (tmp2.Date >= ((DateTime)PROJEKT_WNIOSEK_ZA_OD).Date
-                                 && tmp2.Date <= ((DateTime)PROJEKT_WNIOSEK_ZA_DO).Date)
+                                 (dataDo.Date >= ((DateTime)PROJEKT_WNIOSEK_ZA_OD).Date
+                                 && dataDo.Date <= ((DateTime)PROJEKT_WNIOSEK_ZA_DO).Date)
                                  ||
-                                 (tmp2.Date < PROJEKT_WNIOSEK_ZA_OD)
+                                 (dataDo.Date < PROJEKT_WNIOSEK_ZA_OD)
                                ))                            
                         {
                             CError error = new CError();

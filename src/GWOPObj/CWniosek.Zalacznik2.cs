@@ -26,9 +26,9 @@ namespace GWOPObj
 
 		public void SprawdzWskaznikiPOKLPostepRzeczowy(ref List<CError> bledy, ref List<CError> ostrzezenia, Type typeInstytucje, CSlownik wskaznikiPOKL)
 		{
-			string s = "Wartość wskaźnika '{0}' nie równa się odpowidającej mu wartości wskaźnika z tabeli nr 7 postępu rzeczowego.";
+			string formatKomunikatu = "Wartość wskaźnika '{0}' nie równa się odpowidającej mu wartości wskaźnika z tabeli nr 7 postępu rzeczowego.";
 			string slownik = "WSKAŹNIKI POKL: ";
-			string z = "INSTYTUCJE POŚREDNICZĄCE: ";
+			string formularz = "INSTYTUCJE POŚREDNICZĄCE: ";
 			string error_control_text = "lblWskzaznikPOKLPostepError";
 			string error_info = null;
 			CWskaznikPOKLPostepRzeczowy ostatniWniosek = null;
@@ -44,7 +44,7 @@ namespace GWOPObj
 					{
 						bledy.Add(new CError(error_control_text,
 																 "Brak daty w wierszu: " + naglowek.WniosekId,
-																 z + slownik + "Brak daty w wierszu: " + naglowek.WniosekId,
+																 formularz + slownik + "Brak daty w wierszu: " + naglowek.WniosekId,
 																 typeInstytucje));
 						continue;
 					}
@@ -76,30 +76,30 @@ namespace GWOPObj
 								if (wskaznik.Typ == CWskaznikPOKLType.Ogolem)
 									if (wiersz.Row.MrMp.Mp.O.Number != wskaznik.WartoscOsiagnieta)
 									{
-										error_info = String.Format(s, wskaznik.Nazwa);
+										error_info = String.Format(formatKomunikatu, wskaznik.Nazwa);
 										ostrzezenia.Add(new CError(error_control_text,
 																								 error_info,
-																								 z + slownik + error_info,
+																								 formularz + slownik + error_info,
 																								 typeInstytucje));
 										continue;
 									}
 								if (wskaznik.Typ == CWskaznikPOKLType.Kobiety)
 									if (wiersz.Row.MrMp.Mp.K.Number != wskaznik.WartoscOsiagnieta)
 									{
-										error_info = String.Format(s, wskaznik.Nazwa);
+										error_info = String.Format(formatKomunikatu, wskaznik.Nazwa);
 										ostrzezenia.Add(new CError(error_control_text,
 																								 error_info,
-																								 z + slownik + error_info,
+																								 formularz + slownik + error_info,
 																								 typeInstytucje));
 										continue;
 									}
 								if (wskaznik.Typ == CWskaznikPOKLType.Mezczyzni)
 									if (wiersz.Row.MrMp.Mp.M.Number != wskaznik.WartoscOsiagnieta)
 									{
-										error_info = String.Format(s, wskaznik.Nazwa);
+										error_info = String.Format(formatKomunikatu, wskaznik.Nazwa);
 										ostrzezenia.Add(new CError(error_control_text,
 																								 error_info,
-																								 z + slownik + error_info,
+																								 formularz + slownik + error_info,
 																								 typeInstytucje));
 									}
 							}
@@ -417,25 +417,25 @@ namespace GWOPObj
 
 			public static Type6? GetMaxType(params Type6?[] types)
 			{
-				Type6? wynikON = null;
+				Type6? wynik = null;
 				foreach (Type6? temp in types)
 				{
-					if (wynikON == null)
+					if (wynik == null)
 					{
-						wynikON = temp;
+						wynik = temp;
 						continue;
 					}
 					if (temp == null)
 						continue;
-					if (temp > wynikON)
-						wynikON = temp;
+					if (temp > wynik)
+						wynik = temp;
 				}
-				return wynikON;
+				return wynik;
 			}
 
 			public static Type6? GetMaxTypeWithIgnored(Type6? ignoreTypes, params Type6?[] types)
 			{
-				Type6? wynikON = null;
+				Type6? wynik = null;
 				foreach (Type6? temp in types)
 				{
 					Type6? temp_mod = temp;
@@ -445,17 +445,17 @@ namespace GWOPObj
 						if (temp_mod == null || temp_mod == 0)
 							continue;
 					}
-					if (wynikON == null)
+					if (wynik == null)
 					{
-						wynikON = temp_mod;
+						wynik = temp_mod;
 						continue;
 					}
 					if (temp_mod == null)
 						continue;
-					if (temp_mod > wynikON)
-						wynikON = temp_mod;
+					if (temp_mod > wynik)
+						wynik = temp_mod;
 				}
-				return wynikON;
+				return wynik;
 			}
 
 			/// <summary>

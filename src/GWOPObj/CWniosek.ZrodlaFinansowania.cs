@@ -26,55 +26,55 @@ namespace GWOPObj
                     kmoMpSuma = kmoMpSuma + pozycja.Mp;
                 }
             }
-            KMO kmoZal21aMrZalacznik2 = null;
-            KMO kmoZal21aMpZalacznik2 = null;
-            CZal2_1aPozycja zal2_1aPozMp = this.DajWiersz_Zal2_1a_byOkres(Zal2_Okres.Mr);
-            CZal2_1bPozycja zal2_1bPozMp = this.DajWiersz_Zal2_1b_byOkres(Zal2_Okres.Mr);
+            KMO rozpoczelyMr = null;
+            KMO rozpoczelyMp = null;
+            CZal2_1aPozycja zal2_1aPoz = this.DajWiersz_Zal2_1a_byOkres(Zal2_Okres.Mr);
+            CZal2_1bPozycja zal2_1bPoz = this.DajWiersz_Zal2_1b_byOkres(Zal2_Okres.Mr);
             if (this.Zal2_Dostepne_1A)
             {
-                kmoZal21aMrZalacznik2 = zal2_1aPozMp.Rozpoczely;
+                rozpoczelyMr = zal2_1aPoz.Rozpoczely;
             }
             else if (this.Zal2_Dostepne_1B)
             {
-                kmoZal21aMrZalacznik2 = zal2_1bPozMp.Rozpoczely;
+                rozpoczelyMr = zal2_1bPoz.Rozpoczely;
             }
-            zal2_1aPozMp = this.DajWiersz_Zal2_1a_byOkres(Zal2_Okres.Mp);
-            zal2_1bPozMp = this.DajWiersz_Zal2_1b_byOkres(Zal2_Okres.Mp);
+            zal2_1aPoz = this.DajWiersz_Zal2_1a_byOkres(Zal2_Okres.Mp);
+            zal2_1bPoz = this.DajWiersz_Zal2_1b_byOkres(Zal2_Okres.Mp);
             if (this.Zal2_Dostepne_1A)
             {
-                kmoZal21aMpZalacznik2 = zal2_1aPozMp.Rozpoczely;
+                rozpoczelyMp = zal2_1aPoz.Rozpoczely;
             }
             else if (this.Zal2_Dostepne_1B)
             {
-                kmoZal21aMpZalacznik2 = zal2_1bPozMp.Rozpoczely;
+                rozpoczelyMp = zal2_1bPoz.Rozpoczely;
             }
             string message = "Liczba osób nie może być różna od określonej w zakładce pierwszej. ";
-            if (kmoMrSuma.K != kmoZal21aMrZalacznik2.K)
+            if (kmoMrSuma.K != rozpoczelyMr.K)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mr/K'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
             }
-            if (kmoMrSuma.M != kmoZal21aMrZalacznik2.M)
+            if (kmoMrSuma.M != rozpoczelyMr.M)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mr/M'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
             }
-            if (kmoMrSuma.O != kmoZal21aMrZalacznik2.O)
+            if (kmoMrSuma.O != rozpoczelyMr.O)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mr/Ogółem'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
             }
-            if (kmoMpSuma.K != kmoZal21aMpZalacznik2.K)
+            if (kmoMpSuma.K != rozpoczelyMp.K)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mp/K'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
             }
-            if (kmoMpSuma.M != kmoZal21aMpZalacznik2.M)
+            if (kmoMpSuma.M != rozpoczelyMp.M)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mp/M'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));
             }
-            if (kmoMpSuma.O != kmoZal21aMpZalacznik2.O)
+            if (kmoMpSuma.O != rozpoczelyMp.O)
             {
                 opisBledu = message + "Niezgodność dla kolumny 'Mp/Ogółem'";
                 bledy.Add(new CError(controlName, opisBledu, lokalizacja + zalacznikNazwa + opisBledu, typeZalacznik2Form));

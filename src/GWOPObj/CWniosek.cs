@@ -212,7 +212,7 @@ namespace GWOPObj
         private decimal m_dInstytucjeKwotaWydatkowUznanychDoRefundacji = System.Convert.ToDecimal(0);
         private decimal m_dInstytucjePlatnoscZaliczkowa = System.Convert.ToDecimal(0);
 
-        private decimal m_dInsytucjeKosztyPosrednieRyczalt = System.Convert.ToDecimal(0);
+        private decimal m_dInstytucjeKosztyPosrednieRyczalt = System.Convert.ToDecimal(0);
 
         private DateTime? m_dtInstytucjeDataZatwierdzenia = null;
 
@@ -253,7 +253,7 @@ namespace GWOPObj
         private string m_strBeneficjentOświadczenieFormula = "Ja, niżej podpisany, niniejszym oświadczam, że informacje zawarte we wniosku są zgodne z prawdą, a wydatki wykazane we wniosku są zgodne z zatwierdzonym budżetem projektu, zostały zapłacone oraz nie są współfinansowane z innych wspólnotowych instrumentów finansowych. Jestem świadomy odpowiedzialności karnej wynikającej z art. 271 kodeksu karnego, dotyczącej poświadczania nieprawdy co do okoliczności mającej znaczenie prawne.";
 
         private string m_strBeneficjentOświadczenieMiejscowosc = "";
-        private DateTime? m_strBeneficjentOświadczenieData = null;
+        private DateTime? m_dtBeneficjentOświadczenieData = null;
 
         private string m_strBeneficjentSiedzibaUlica = "";
         private string m_strBeneficjentSiedzibaNrDomu = "";
