@@ -20,7 +20,7 @@ namespace GWOPObj
 
     public partial class CWniosek : CWniosekBase
     {
-        #region Üñ¥Ã©Ý
+        #region Załączniki
 
         /// <summary>
         /// ZALACZNIK_WYDRUK

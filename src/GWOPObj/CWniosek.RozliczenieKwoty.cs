@@ -8,9 +8,6 @@ using GWOPConversion;
 
 namespace GWOPObj
 {
-    /// <summary>
-    /// Deklaracja przekazania i transferu renty z KE do polskiej instytucji wdrażającej
-    /// </summary>
     public partial class CWniosek : CWniosekBase
     {
         #region ------------------------- Zalacznik 2.1a -------------------------
@@ -162,7 +159,7 @@ namespace GWOPObj
         #endregion
 
 
-        #region ------------------------- Zalacznik 2.1b -------------------------
+        #region ------------------------- Uzyskany przychod -------------------------
 
 
         [XmlIgnoreAttribute]
@@ -275,7 +272,7 @@ namespace GWOPObj
         }
         #endregion
 
-        #region ------------------------- Zalacznik 2.2a -------------------------
+        #region ------------------------- Rozliczenie kwoty -------------------------
         [XmlIgnoreAttribute]
         public List<CRozliczenieKwotyPozycja> RozliczenieKwoty
         {
@@ -480,7 +477,7 @@ namespace GWOPObj
         }
         #endregion
 
-        #region ------------------------- Zalacznik 2.2b -------------------------
+        #region ------------------------- Odsetki, platnosc koncowa, instytucje -------------------------
         /// <summary>
         /// Kwota odsetek narosła w okresie realizacji. entity:KWOTA_ODSETKI
         /// </summary>

@@ -22,7 +22,7 @@ namespace GWOPObj
 	/// </summary>
 	public partial class CWniosek : CWniosekBase
 	{
-		#region ZALĄCZNIK 2
+		#region WSKAŹNIKI POKL - POSTĘP RZECZOWY
 
 		public void SprawdzWskaznikiPOKLPostepRzeczowy(ref List<CError> bledy, ref List<CError> ostrzezenia, Type typeInstytucje, CSlownik wskaznikiPOKL)
 		{
@@ -152,24 +152,24 @@ namespace GWOPObj
 		{
 			if (Zal2_Typ == null)
 			{
-				//1.1 - pusty wniosek, nie inicjalizowany z WF
+				//pusty wniosek, nie inicjalizowany z WF
 				InicjujZalacznik2();
 				Zalacznik2_6_UstawWidocznoscWierszy(PROJEKT_DZIALANIE);
 				Zalacznik2_8_UstawWidoczneWiersze();
 
-				//1.2 - wypelnienie wierszami wlasnymi
+				//wypelnienie wierszami wlasnymi
 				Zalacznik2_8_UstawWierszeUzytkownika();
 			}
 			else
 			{
-				//1.3 - poprawa wersji wniosku ze wzgledu na brakujace wpisy w combo, dodatkowe wiersze w zal6 i przeliczanie
+				//poprawa wersji wniosku ze wzgledu na brakujace wpisy w combo, dodatkowe wiersze w zal6 i przeliczanie
 				SynchronizujSlowniki();
 				Zalacznik2_6_UstawDodatkoweWiersze();
 				Zalacznik2_6_UstawWidocznoscWierszy(PROJEKT_DZIALANIE);
 				Zalacznik2_8_UstawWidoczneWiersze();
 				Zalacznik2_8_UstawWierszeUzytkownika();
 			}
-			//2 - brakujace wiersze
+			//brakujace wiersze
 			Zalacznik2_4_InicjalizujBrakujaceWiersze();
 		}
 

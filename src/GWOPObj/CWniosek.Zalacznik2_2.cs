@@ -12,7 +12,7 @@ namespace GWOPObj
 {
     public partial class CWniosek : CWniosekBase
     {
-        #region Zalacznik2 - druga czesc
+        #region Zalacznik 2.2
 
         private void SprawdzZalacznik2_2(List<CError> bledy, List<CError> ostrzezenia, Type typeZalacznik2Form)
         {

@@ -10,8 +10,8 @@ namespace GWOPObj
 {
 	public partial class CWniosek : CWniosekBase
 	{
-        #region PODSTAWOWE INFORMACJE
-        #region FUNKCJE LINQ
+        #region INSTYTUCJE ZRODLA FINANSOWANIA
+        #region WIERSZE
 
         public CInstytucjeZrodlaSfinansowania InstytucjeZrodlaFinansowania_DajWierszPP()
         {
@@ -109,7 +109,7 @@ namespace GWOPObj
             }
             return null;
         }
-        #region PRIVATE
+        #region SUMY
 
         public decimal InstytucjeZrodlaFinansowania_KSP_WydatkiKwalifikowane()
         {
@@ -477,7 +477,7 @@ namespace GWOPObj
         }
         #endregion
 
-        #region PDF
+        #region WIERSZE, USUWANIE I KOPIA ZESTAWIENIA
         #region GET METHODS      
         public CZestawienieDokumentowPozycja DajWierszZadanieZestawienieDokumentow(string nazwa_zadania)
         {

@@ -111,7 +111,6 @@ namespace GWOPObj
 
             strTemp = string.Format("Liczba osób nie może być większa niż określona w zakładce pierwszej. ");
 			
-			//STEP1
             if (wspierajacyMr.K > rozpoczelyMr.K && wspierajacyMr.K.HasValue && rozpoczelyMr.K.HasValue) { strBladMetoda = strTemp + "Niezgodność dla kolumny 'Mr/K'"; bledy.Add(new CError(strControl, strBladMetoda, strBlad + strForm + strBladMetoda, typeZalacznik2Form)); }
             if (wspierajacyMr.M > rozpoczelyMr.M && wspierajacyMr.M.HasValue && rozpoczelyMr.M.HasValue) { strBladMetoda = strTemp + "Niezgodność dla kolumny 'Mr/M'"; bledy.Add(new CError(strControl, strBladMetoda, strBlad + strForm + strBladMetoda, typeZalacznik2Form)); }
             if (wspierajacyMr.O > rozpoczelyMr.O && wspierajacyMr.O.HasValue && rozpoczelyMr.O.HasValue) { strBladMetoda = strTemp + "Niezgodność dla kolumny 'Mr/Ogółem'"; bledy.Add(new CError(strControl, strBladMetoda, strBlad + strForm + strBladMetoda, typeZalacznik2Form)); }
@@ -132,7 +131,6 @@ namespace GWOPObj
                 if (mp.O < mr.O && mp.O.HasValue && mr.O.HasValue) { strBladMetoda = string.Format(strBladMp, strwiek, "Ogółem"); bledy.Add(new CError(strControl, strBladMetoda, strBlad + strForm + strBladMetoda, typeZalacznik2Form)); }
             }
 			
-			// STEP2
 			
 			List<KMO> lista= new List<KMO> ();
 			foreach (CZal2_3Pozycja zalPoz in Pozycje_Zal2_3)
