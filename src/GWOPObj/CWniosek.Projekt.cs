@@ -688,7 +688,7 @@ namespace GWOPObj
         {
             get
             {
-                return String.Format("{0}-{1}-{2}/{3}-{4}",
+                return String.Format(FORMAT_NUMER_UMOWY,
                     this.PROJEKT_NUMER_UMOWY_IDWP,
                     this.PROJEKT_NUMER_UMOWY_REG,
                     this.PROJEKT_NUMER_UMOWY_NRK,

@@ -42,7 +42,7 @@ namespace GWOPObj
         private void SprawdzDataWniosekZa(ref List<CError> lista, System.Type typeProjektForm)
         {
             CError errROD;
-            if (PROJEKT_REAL_OD < new DateTime(2006, 12, 12))
+            if (PROJEKT_REAL_OD < DateTime.Parse(LOWER_DATE))
             {
                 errROD = new CError();
                 errROD.ControlName = "dateTimePickerROD";
@@ -53,7 +53,7 @@ namespace GWOPObj
             }
 
             CError errRDO;
-            if (PROJEKT_REAL_DO > new DateTime(2015, 12, 31))
+            if (PROJEKT_REAL_DO > DateTime.Parse(UPPER_DATE))
             {
                 errRDO = new CError();
                 errRDO.ControlName = "dateTimePickerRDO";
