@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using System.Data;
 using GWOPConversion;
 
 namespace GWOPObj

@@ -1,5 +1,4 @@
 using System;
-using GWOPConversion;
 using System.Xml.Serialization;
 
 namespace GWOPObj

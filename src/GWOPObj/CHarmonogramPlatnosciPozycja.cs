@@ -1,5 +1,4 @@
 using System;
-using GWPBaseObj;
 using OMErrorHelper;
 using GWOPConversion;
 using System.Xml.Serialization;

@@ -1,5 +1,4 @@
 using System;
-using System.Linq.Expressions;
 using GWOPConversion;
 using System.Xml.Serialization;
 

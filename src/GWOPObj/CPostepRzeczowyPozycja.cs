@@ -1,5 +1,4 @@
 using System;
-using System.Linq.Expressions;
 using System.Drawing;
 using System.Xml.Serialization;
 

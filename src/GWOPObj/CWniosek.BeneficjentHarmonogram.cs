@@ -1,16 +1,10 @@
 using System;
-using System.Data.OleDb;
-using System.Drawing.Imaging;
 using System.Collections;
 using System.Collections.Generic;
-using System.Windows.Forms;
 using System.Xml;
-using System.Xml.XPath;
 
-using GWOPObj;
 using GWPBaseObj;
 using GWOPConversion;
-using OMErrorHelper;
 
 using System.Xml.Serialization;
 

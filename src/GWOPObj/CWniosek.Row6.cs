@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using GWPBaseObj;
 using System.Xml.Serialization;
-using OMErrorHelper;
 using System.Windows.Forms;
-using GWOPConversion;
 
 namespace GWOPObj
 {

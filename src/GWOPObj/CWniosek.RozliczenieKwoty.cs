@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using OMErrorHelper;
-using System.Windows.Forms;
 using GWPBaseObj;
 using GWOPConversion;
 

@@ -1,5 +1,4 @@
 using System;
-using System.Xml.Serialization;
 using OMErrorHelper;
 using System.Collections.Generic;
 using GWPBaseObj;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization; // serializacja
-using System.Xml.Schema;
 using OMUtils;
 using OMErrorHelper;
 using GWPBaseObj;
-using GWOPConversion;
 
 namespace GWOPObj
 {

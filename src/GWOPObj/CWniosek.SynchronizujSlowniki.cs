@@ -1,7 +1,5 @@
 using System;
-using System.Xml.Serialization;
 using System.Collections.Generic;
-using System.Windows.Forms;
 
 using OMUtils;
 

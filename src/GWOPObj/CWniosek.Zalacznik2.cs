@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using OMDictionaries;
 using OMErrorHelper;
@@ -7,7 +6,6 @@ using System.Xml.Serialization;
 using System.Data;
 using GWPBaseObj;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace GWOPObj
 {

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using System.Data;
-using System.IO;
 using System.Xml.Serialization;
-using System.Windows.Forms;
 using OMErrorHelper;
-using GWOPConversion;
 
 namespace GWOPObj
 {

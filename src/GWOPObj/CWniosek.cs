@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 
-using GWOPConversion;
 using OMErrorHelper;
 using OMUtils;
 

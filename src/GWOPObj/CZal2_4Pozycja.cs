@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Linq.Expressions;
 using GWOPConversion;
 using System.Xml.Serialization;
-using System.Collections;
 
 namespace GWOPObj
 {

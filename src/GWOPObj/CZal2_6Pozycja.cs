@@ -1,4 +1,3 @@
-using GWOPConversion;
 using System.Xml.Serialization;
 
 
