@@ -8,7 +8,7 @@ using System.Drawing;
 #endregion
 namespace GWOPObj
 {
-    #region ZAL2_3
+    #region Postep finansowy
     [Serializable()]
     [XmlRoot(ElementName = "POSTEP_FINANSOWY_POZYCJA", IsNullable = false)]
     public class CPostepFinansowyPozycja : CWniosekPozycjaBase

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 #endregion
 namespace GWOPObj
 {
-    #region ZAL 2_4
+    #region Towar
     [Serializable()]
     [XmlRoot(ElementName = "DATA_POZYCJA", IsNullable = false)]
     public class CTowarPozycja

@@ -8,7 +8,7 @@ using System.Drawing;
 #endregion
 namespace GWOPObj
 {
-    #region ZAL2_2
+    #region Uzyskany przychod
 
     [Serializable()]
     [XmlRoot(ElementName = "UZYSKANY_PRZYCHOD_POZYCJA", IsNullable = false)]
