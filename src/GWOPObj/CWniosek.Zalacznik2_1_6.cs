@@ -210,9 +210,8 @@ namespace GWOPObj
             set 
             {
                 if (value == null) return;
-                CZal2_6Pozycja[] temp = value;
                 Pozycje_Zal2_6.Clear();
-                foreach (var item in temp)
+                foreach (var item in value)
                 {
                     item.PARENT = this;
                     Pozycje_Zal2_6.Add(item);
