@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization; // serializacja
 using OMUtils;
 using OMErrorHelper;
@@ -40,7 +41,7 @@ namespace GWOPObj
         private void SprawdzDataWniosekZa(ref List<CError> lista, System.Type typeProjektForm)
         {
             CError errROD;
-            if (PROJEKT_REAL_OD < DateTime.Parse(LOWER_DATE))
+            if (PROJEKT_REAL_OD < DateTime.Parse(LOWER_DATE, CultureInfo.InvariantCulture))
             {
                 errROD = new CError();
                 errROD.ControlName = "dateTimePickerROD";
@@ -51,7 +52,7 @@ namespace GWOPObj
             }
 
             CError errRDO;
-            if (PROJEKT_REAL_DO > DateTime.Parse(UPPER_DATE))
+            if (PROJEKT_REAL_DO > DateTime.Parse(UPPER_DATE, CultureInfo.InvariantCulture))
             {
                 errRDO = new CError();
                 errRDO.ControlName = "dateTimePickerRDO";
