@@ -17,6 +17,11 @@ namespace GWOPObj.Tests
 
             Assert.Equal(pierwszy, Wnioski.Zapisz(wczytany));
             Assert.Contains("<WNIOSEK ", pierwszy);
+            string[] kolejnosc = { "<FLAGA_ZALACZNIK2>", "<ZAL2_TYP>", "<ZRODLA_FINANSOWANIA>", "<ZALACZNIK_TABELA>", "<ZAL2_5>", "<ZAL2_8>",
+                "<KOREKTY_FINANSOWE_FLAGA>", "<ZALACZNIK_WYDRUK>", "<ZAL2_6>", "<ROZLICZENIE_KWOTY>", "<ZESTAWIENIE_DOKUMENTOW>" };
+            int[] miejsca = kolejnosc.Select(e => pierwszy.IndexOf(e, StringComparison.Ordinal)).ToArray();
+            Assert.DoesNotContain(-1, miejsca);
+            Assert.Equal(miejsca.OrderBy(m => m), miejsca);
             Assert.Equal("Fundacja Rozwoju\r\nRegionu", wczytany.BENEFICJENT_NAZWA);
             Assert.Equal(w.PLANOWANY_PRZEBIEG_REALIZACJI, wczytany.PLANOWANY_PRZEBIEG_REALIZACJI);
             Assert.Equal(100m, wczytany.KWOTA_KWALI);
