@@ -199,7 +199,7 @@ namespace GWOPObj
             {
                 if (null == value)
                     return;
-                                if (m_listPostepFinansowy == null)
+                if (m_listPostepFinansowy == null)
                     m_listPostepFinansowy = new List<CPostepFinansowyPozycja>();
 
                 m_listPostepFinansowy.Clear();

@@ -194,7 +194,7 @@ namespace GWOPObj
                 if (value == null)
                     return;
 
-                                if (UzyskanyPrzychod == null)
+                if (UzyskanyPrzychod == null)
                     UzyskanyPrzychod = new List<CUzyskanyPrzychodPozycja>();
 
                 UzyskanyPrzychod.Clear();
