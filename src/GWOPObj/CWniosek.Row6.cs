@@ -472,17 +472,17 @@ namespace GWOPObj
 
             public static KMO operator +(KMO a, KMO b)
             {
-                KMO pres = new KMO();
-                pres.K = Add(a.K, b.K);
-                pres.M = Add(a.M, b.M);
-                pres.WyliczO();
+                KMO wynik = new KMO();
+                wynik.K = Add(a.K, b.K);
+                wynik.M = Add(a.M, b.M);
+                wynik.WyliczO();
 
-                pres.Okres = a.Okres??b.Okres;
-                pres.TylkoO = a.TylkoO || b.TylkoO;
-                if (pres.TylkoO)
-                    pres.O = Add(a.O, b.O);
+                wynik.Okres = a.Okres??b.Okres;
+                wynik.TylkoO = a.TylkoO || b.TylkoO;
+                if (wynik.TylkoO)
+                    wynik.O = Add(a.O, b.O);
 
-                return pres;
+                return wynik;
             }
 
             static Nullable<uint> Add(Nullable<uint> a, Nullable<uint> b)

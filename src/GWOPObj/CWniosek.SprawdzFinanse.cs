@@ -107,10 +107,10 @@ namespace GWOPObj
             }
             if (HARMONOGRAM_FLAGA && Harmonogram.Count == 0)
             {
-                string tmpS = "Zaznaczono flagę Harmonogram a nie został on uzupełniony";
+                string opis = "Zaznaczono flagę Harmonogram a nie został on uzupełniony";
                 CError error = new CError();
                 error.ControlName = "checkBox1";
-                error.ErrorDescriptionForCTRL = tmpS;
+                error.ErrorDescriptionForCTRL = opis;
                 error.ErrorDecription = "HARMONOGRAM: " + error.ErrorDescriptionForCTRL;
                 error.TypeForm = typeHarmonogramForm;
 
@@ -118,10 +118,10 @@ namespace GWOPObj
             }
             if (!HARMONOGRAM_FLAGA && Harmonogram.Count != 0)
             {
-                string tmpS = "Nie zaznaczono flagi Harmonogram a został on uzupełniony";
+                string opis = "Nie zaznaczono flagi Harmonogram a został on uzupełniony";
                 CError error = new CError();
                 error.ControlName = "checkBox1";
-                error.ErrorDescriptionForCTRL = tmpS;
+                error.ErrorDescriptionForCTRL = opis;
                 error.ErrorDecription = "HARMONOGRAM: " + error.ErrorDescriptionForCTRL;
                 error.TypeForm = typeHarmonogramForm;
 
@@ -129,10 +129,10 @@ namespace GWOPObj
             }
             if (KWOTA_WNIOSKOWANA > 0 && Harmonogram.Count == 0)
             {
-                string tmpS = "Jesli uzupełniono pole 2.10 (Wnioskowana kwota) należy uzupełnić również harmonogram";
+                string opis = "Jesli uzupełniono pole 2.10 (Wnioskowana kwota) należy uzupełnić również harmonogram";
                 CError error = new CError();
                 error.ControlName = "label_harmonogtram_error";
-                error.ErrorDescriptionForCTRL = tmpS;
+                error.ErrorDescriptionForCTRL = opis;
                 error.ErrorDecription = "HARMONOGRAM: " + error.ErrorDescriptionForCTRL;
                 error.TypeForm = typeHarmonogramForm;
 

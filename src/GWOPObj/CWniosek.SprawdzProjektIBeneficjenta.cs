@@ -490,7 +490,7 @@ namespace GWOPObj
 
             string errorMessageToCheck = "Wartość osiągnięta wskaźnika '{0}' ogółem (Id wniosku {1}), nie równa się sumie wartości wskaźnika dla mężczyzn i kobiet";
             string tabName = "WSKAŹNIKI POKL POSTĘP RZECZOWY: ";
-            string diferentiate = "INSTYTUCJE POŚREDNICZĄCE: ";
+            string formularz = "INSTYTUCJE POŚREDNICZĄCE: ";
             string ctrlName = "lblWskzaznikPOKLPostepError";
             string message = null;
             if (Wskazniki_POKLPostepRzeczowy.Count > 0)
@@ -545,7 +545,7 @@ namespace GWOPObj
                             && (WartoscOsiagnietaMezczyzni.Value + WartoscOsiagnietaKobiety.Value) != WartoscOsiagnietaOgolem.Value))
                         {
                             message = string.Format(errorMessageToCheck, name, wniosekId.ToString());
-                            bledy.Add(new CError(ctrlName, message, diferentiate + tabName + message, typeInstytucje));
+                            bledy.Add(new CError(ctrlName, message, formularz + tabName + message, typeInstytucje));
                         }
 
 
