@@ -91,6 +91,10 @@ namespace GWOPObj.Tests
             wczytany.PROJEKT_PRIORYTET = "I. Zatrudnienie i integracja społeczna";
             wczytany.PROJEKT_DZIALANIE = "1.4. Wsparcie systemowe";
             Assert.False(wczytany.SprawdzCzyDostepnyZal28());
+            wczytany.PROJEKT_PRIORYTET = "VIII. Regionalne kadry gospodarki";
+            wczytany.PROJEKT_DZIALANIE = "8.1. Rozwój pracowników i przedsiębiorstw w regionie";
+            Assert.True(wczytany.SprawdzCzyDostepnyZal28());
+            Assert.Equal(2, wczytany.Pozycje_Zal2_8_TylkoWidoczne.Count);
         }
 
         [Fact]

@@ -292,7 +292,7 @@ namespace GWOPObj
         {
             return ((PRIORYTET == 6) && (DZIALANIE == 1)) ||
                 ((PRIORYTET == 7) && ((DZIALANIE == 4) || (DZIALANIE == 2))) ||
-                ((PRIORYTET == 8) && (DZIALANIE == 4));
+                ((PRIORYTET == 8) && (DZIALANIE == 1));
         }
 
 
