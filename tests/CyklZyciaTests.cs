@@ -17,6 +17,7 @@ namespace GWOPObj.Tests
 
             Assert.Equal(pierwszy, Wnioski.Zapisz(wczytany));
             Assert.Contains("<WNIOSEK ", pierwszy);
+            Assert.Contains("<SUMA>900", pierwszy);
             string[] kolejnosc = { "<FLAGA_ZALACZNIK2>", "<ZAL2_TYP>", "<ZRODLA_FINANSOWANIA>", "<ZALACZNIK_TABELA>", "<ZAL2_5>", "<ZAL2_8>",
                 "<KOREKTY_FINANSOWE_FLAGA>", "<ZALACZNIK_WYDRUK>", "<ZAL2_6>", "<ROZLICZENIE_KWOTY>", "<ZESTAWIENIE_DOKUMENTOW>" };
             int[] miejsca = kolejnosc.Select(e => pierwszy.IndexOf(e, StringComparison.Ordinal)).ToArray();

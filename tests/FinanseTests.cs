@@ -32,6 +32,12 @@ namespace GWOPObj.Tests
             Assert.Equal("1.1.", drugie.LP_2_RAP);
             Assert.Equal("Zadanie 1", w.PostepRzeczowy.Single().OPIS);
             Assert.Equal("Zadanie 1", w.ZestawienieDokumentow.Single(d => d.FLAGA_ZADANIE).OPIS);
+
+            drugie.WYDATKI_KWAL_POCZATEK = 100;
+            w.DajWierszPostepFinansowy_Niepieniezny().WYDATKI_KWAL_POCZATEK = 150;
+            List<CError> ostrzezenia;
+            Wnioski.Sprawdz(w, out ostrzezenia);
+            Assert.Contains(ostrzezenia, o => o.ErrorDecription.StartsWith("FINANSE: Wartość w wierszu „w tym VAT”"));
         }
 
         [Fact]
@@ -86,6 +92,9 @@ namespace GWOPObj.Tests
 
             w.DodajDokumentDoZestawienia(w.DajWierszZadanieZestawienieDokumentow_WedlugOpisu("Zadanie 2")).KWOTA_KWAL = 20;
             w.DodajDokumentDoKosztowPosrednich(w.ZestawienieDokumentow.Single(d => d.FLAGA_KOSZTY_POSREDNIE_NAGLOWEK)).KWOTA_KWAL = 15;
+            Assert.Equal(135m, w.KWOTA_KWALI);
+            int razemOstatniego = w.ZestawienieDokumentow.FindLastIndex(d => d.FLAGA_ZADANIE_PODSUMOWANIE);
+            w.DodajDokumentDoZestawienia(w.ZestawienieDokumentow[razemOstatniego], razemOstatniego).KWOTA_KWAL = 5;
             Assert.Equal(135m, w.KWOTA_KWALI);
             w.UsunDokumentyZZestawienia();
             Assert.Equal(0, w.ZestawienieDokumentow_Dokumenty_Policz());
@@ -153,6 +162,8 @@ namespace GWOPObj.Tests
             Assert.Equal(new DateTime(2010, 4, 20), daty[1].DATA_DO);
             daty[0].DATA = null;
             Assert.Equal("", daty[0].DATA_2_XML);
+            daty[1].DATA_2_XLS = "16.04.2010";
+            Assert.Equal(new DateTime(2010, 4, 16), daty[1].DATA);
             Assert.Equal(100m, Razem(wczytany).KWOTA_KWAL);
         }
 
@@ -232,6 +243,8 @@ namespace GWOPObj.Tests
             w.SetHarmonogramSummary();
             Assert.True(w.Harmonogram.Last().FLAG_PODSUMOWANIE);
             Assert.Equal(800m, w.Harmonogram.Last().PLANOWANE_WYDATKI);
+            w.Harmonogram.Last().DATA_OD_FORM = w.Harmonogram.Last().DATA_OD_FORM;
+            Assert.Equal("Suma", w.Harmonogram.Last().DATA_OD_FORM);
         }
 
         [Fact]

@@ -176,6 +176,9 @@ namespace GWOPObj.Tests
             w.RemovePosition(7, 2, 3, 0);
             Assert.Equal(liczba, w.Pozycje_Zal2_6.Count);
             Assert.DoesNotContain(nowy, w.Pozycje_Zal2_6);
+            CZal2_6Pozycja wiersz7 = w.InsertPosition(po, 8, 1, 7, -1, "Liczba osób", false, false);
+            wiersz7.WartoscDoc = false;
+            Assert.True(wiersz7.WartoscDoc);
         }
 
         [Fact]
@@ -254,6 +257,9 @@ namespace GWOPObj.Tests
             w.Wskazniki_POKLPostepRzeczowy.RemoveRange(poczatek, wiersze - poczatek);
             w.PrzenumerujWnioskiOPlatnosc();
             Assert.Equal(new[] { 1, 1, 1, 2, 2, 2 }, w.Wskazniki_POKLPostepRzeczowy.Select(p => p.WniosekId));
+            w.Wskazniki_POKL[0].Nazwa = "Liczba szkoleń";
+            w.PrzeliczProcentRealizacjiDlaWskaznikowPOKLPostepRzeczowy();
+            Assert.All(w.Wskazniki_POKLPostepRzeczowy.Where(p => !p.IsHeader), p => Assert.Equal(0m, p.ProcentRealizacji));
         }
 
         [Fact]

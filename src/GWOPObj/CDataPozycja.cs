@@ -115,6 +115,8 @@ namespace GWOPObj
                 if (value.Contains("-") == false)
                 {
                     m_dData = GWOPConversion.CConvert.StringToNullableDate(value);
+                    m_dDataOD = null;
+                    m_dDataDO = null;
                 }
                 else
                 {

@@ -48,7 +48,7 @@ namespace GWOPObj
         public string DATA_OD_FORM
         {
             get { if (this.FLAG_PODSUMOWANIE) return "Suma";  if (m_dDataOD == null) return null; else return (m_dDataOD.Value.ToString("yyyy-MM-dd")); }
-            set { m_dDataOD = value == null ? (DateTime?)null : Convert.ToDateTime(value); }
+            set { if (this.FLAG_PODSUMOWANIE) return; m_dDataOD = value == null ? (DateTime?)null : Convert.ToDateTime(value); }
         }
 
 
@@ -197,6 +197,7 @@ namespace GWOPObj
         public String SUMA_2_XML
         {
             get { return CConvert.DecimalToString(this.m_dPlanowanaKwotaWnioskowana + this.m_dPlanowaneWydatki); }
+            set { } // wyliczana z planowanych kwot, zapisywana tylko do pliku
         }
 
 

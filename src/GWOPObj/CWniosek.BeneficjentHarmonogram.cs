@@ -856,7 +856,7 @@ namespace GWOPObj
                 }
                 else
                 {
-                    if (wskPOKL != null && !String.IsNullOrEmpty(wskPOKL.Nazwa))
+                    if (wsk != null && !String.IsNullOrEmpty(wsk.Nazwa))
                     {
                         //wskaznik wystepujacy w tabeli
                         wsk.ProcentRealizacji = 0;

@@ -168,6 +168,7 @@ namespace GWOPObj
             if (postepPozycjaKosztyOgolem.WYDATKI_KWAL_POCZATEK
                 < postepPozycjaVAT.WYDATKI_KWAL_POCZATEK
                 + postepPozycjaCross.WYDATKI_KWAL_POCZATEK
+                + postepPozycjaNiepieniezny.WYDATKI_KWAL_POCZATEK
                 + postepPozycjaPomocPubliczna.WYDATKI_KWAL_POCZATEK)
             {
                 CError error = new CError();

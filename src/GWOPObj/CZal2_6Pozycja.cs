@@ -496,7 +496,8 @@ namespace GWOPObj
             {
                 if (Priorytet == 8 && Dzialanie == 1 && Lp == 7 && Wiersz == -1)
                     this.m_row.W_ND = true;
-                this.m_row.W_ND = value;
+                else
+                    this.m_row.W_ND = value;
             }
         }
 

@@ -178,7 +178,7 @@ namespace GWOPObj
             {
                 if (FLAGA_ZADANIE)
                 {
-                    return string.Format(m_strOpisWiersza + " ({0})", m_strTrescWiersza);
+                    return string.Format("{0} ({1})", m_strOpisWiersza, m_strTrescWiersza);
                 }
                 else if (FLAGA_ZADANIE_PODSUMOWANIE || FLAGA_ZADANIE_PODSUMOWANIE_WSZYSTKICH || FLAGA_KOSZTY_POSREDNIE_NAGLOWEK
                         || FLAGA_PODSUMOWANIE || FLAGA_KOSZTY_POSREDNIE_PODSUMOWANIE || FLAGA_ZADANIA_ZLECONE_PODSUMOWANIE)
@@ -670,7 +670,7 @@ namespace GWOPObj
             // szukanie gdzie akurat to zadanie jest podsumowywane, aby zsumować wszystko co poniżej
             int iIndexDo = 0;
             CZestawienieDokumentowPozycja cWierszPodsumowania = null;
-            for (int j = iIndexBiezaco; j > 0; j++)
+            for (int j = iIndexBiezaco; j > 0 && j < this.PARENT.ZestawienieDokumentow.Count; j++)
             {
                 cWierszPodsumowania = this.PARENT.ZestawienieDokumentow[j];
                 if (cWierszPodsumowania.FLAGA_ZADANIE_PODSUMOWANIE)
@@ -679,6 +679,8 @@ namespace GWOPObj
                     break;
                 }
             }
+            if (iIndexDo == 0)
+                return; // dokument poza zadaniem - brak wiersza podsumowania
 
             cWierszPodsumowania.m_dKwotaKwal = 0;
             cWierszPodsumowania.m_dKwotaVAT = 0;
